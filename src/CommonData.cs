@@ -1,5 +1,5 @@
 using C1.Win.C1Input;
-using Common;
+using static AlreNix.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

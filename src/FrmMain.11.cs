@@ -436,7 +436,7 @@ namespace AlreNix
 
             if (!Common.m_bConnect) { return bRet; }
 
-            if (PingTest(CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + nTcpIdx, CtGrid.Cols.Fixed + 2])))
+            if (PingTest(CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[nTcpIdx].SiONo, CtGrid.Cols.Fixed])))
             {
 
                 try

@@ -112,9 +112,8 @@ namespace AlreNix
                     String[] MacList = new string[CtData.Count];
                     for (int i = 0; i < CtData.Count; i++)
                     {
-                        // t_ArpClamp is created once and added on every pass. If ArpClamp is a
-                        // class, all entries hold the last controller's IP and port. If it is a
-                        // struct, each Add stores a copy.
+                        // One ArpClamp per controller, so each entry keeps its own IP and port.
+                        t_ArpClamp = new FrmSearch.ArpClamp();
                         t_ArpClamp.nIpAdress = FrmSearch.IpToxxx(CtData[i].IP);
                         t_ArpClamp.nPort = CtData[i].Port;
 

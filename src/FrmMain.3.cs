@@ -309,7 +309,7 @@ namespace AlreNix
                     }
 
                     //Parallelstepコントローラ名取得
-                    string strMashineName = CTSearchClass.RecieveData_MashineName(ns, "@R17\r\n", out int nGetName);
+                    string strMashineName = RecieveData_MashineName(ns, "@R17\r\n", out int nGetName);
                     // NUL characters are stripped because the decoded name field can carry NUL
                     // padding.
                     MacClass.ControllerName = strMashineName.Replace("\0", "");

@@ -475,7 +475,8 @@ namespace AlreNix
 										m_CommonData.lstModel[i].Step[j].OUTNo = CommonData.GridValueGet(tmpStep[(j + 1), 2]);
 										m_CommonData.lstModel[i].Step[j].Same = CommonData.GridValueGet(tmpStep[(j + 1), 3]);
 										m_CommonData.lstModel[i].Step[j].Delay = CommonData.GridValueGet(tmpStep[(j + 1), 4]);
-										m_CommonData.lstModel[i].Step[j].Comment = CommonData.GridValueGet(tmpStep[(j + 1), 5]);
+										m_CommonData.lstModel[i].Step[j].Count = CommonData.GridValueGet(tmpStep[(j + 1), 5]);
+										m_CommonData.lstModel[i].Step[j].Comment = CommonData.GridValueGet(tmpStep[(j + 1), 6]);
 									}
 								}
 							}

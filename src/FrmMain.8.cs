@@ -8,7 +8,6 @@ using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using System.IO;
 using System.Reflection;
-using C1.C1Excel;
 using System.IO.Compression;
 using System.Drawing.Printing;
 using System.Threading;

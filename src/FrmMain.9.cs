@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using C1.Win.C1SplitContainer;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 using System.Drawing.Printing;

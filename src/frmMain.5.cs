@@ -7,7 +7,6 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using C1.Win.C1FlexGrid.Util;
 using C1.Win.C1FlexGrid;
 #endregion
 

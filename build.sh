@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds the program, the stand-ins and the tests, then runs the tests under Mono and Xvfb.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build IotMonitor.slnx -c Debug -nologo -v q
+runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+export MONO_IOMAP=all
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/IotMonitor.Tests.dll -parallel none "$@"

@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+
+namespace AlreNix
+{
+    /// <summary>
+    /// 処理中に表示する「お待ちください」画面
+    /// </summary>
+    public partial class FrmMessage : Form
+    {
+        public FrmMessage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 表示するメッセージ
+        /// </summary>
+        public string Message
+        {
+            get { return lblMessage.Text; }
+            set { lblMessage.Text = value; }
+        }
+    }
+}
