@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
+using System.Diagnostics;
 using System.Threading.Tasks;
 
 namespace AlreNix
@@ -186,55 +188,83 @@ namespace AlreNix
 
         /// <summary>
         /// 全ての対象へ同時に接続し、接続できたものからMAC(@R16)、バージョン(@R19)、名称(@R17)を読む。
-        /// 読めたものはnStatus=0、接続できない・MACを返さないものはnStatus=1
+        /// 読めたものはnStatus=0、接続できない・MACを返さないものはnStatus=1。
+        /// 接続はノンブロッキングで始めてSelectで待つ(スレッドプールの空きを待たない)
         /// </summary>
         public static List<FrmSearch.ArpClamp> Probe(List<FrmSearch.ArpClamp> targets, int nTimeout)
         {
-            TcpClient[] clients = targets.Select(t => new TcpClient()).ToArray();
-            Task[] tasks = new Task[targets.Count];
-            for (int i = 0; i < targets.Count; i++)
+            List<Socket> pending = new List<Socket>();
+            Dictionary<Socket, FrmSearch.ArpClamp> dicTarget = new Dictionary<Socket, FrmSearch.ArpClamp>();
+            foreach (FrmSearch.ArpClamp arp in targets)
             {
-                tasks[i] = clients[i].ConnectAsync(targets[i].nIpAdress, int.Parse(targets[i].nPort));
-            }
-            try
-            {
-                Task.WaitAll(tasks, nTimeout);
-            }
-            catch (AggregateException)
-            {
-                // 接続できなかったものは下でnStatus=1になる
-            }
-
-            Parallel.For(0, targets.Count, i =>
-            {
-                FrmSearch.ArpClamp arp = targets[i];
                 arp.nStatus = 1;
+                Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                sock.Blocking = false;
+                dicTarget.Add(sock, arp);
                 try
                 {
-                    if (tasks[i].Status == TaskStatus.RanToCompletion && clients[i].Connected)
+                    sock.Connect(IPAddress.Parse(arp.nIpAdress), int.Parse(arp.nPort));
+                    pending.Add(sock);
+                }
+                catch (SocketException ex)
+                {
+                    // 接続中(WouldBlock/InProgress)以外は応答なし
+                    if (ex.SocketErrorCode == SocketError.WouldBlock || ex.SocketErrorCode == SocketError.InProgress)
                     {
-                        string strMac = MacGet(clients[i], nTimeout);
-                        if (strMac != "")
-                        {
-                            NetworkStream ns = clients[i].GetStream();
-                            arp.nMacAdress = FrmMain.MACMake_byte(strMac);
-                            string strVer = SendData(ns, "@R19\r\n", true);
-                            // "@R19" + 機種4文字 + バージョン
-                            arp.Ver0RVName = strVer.StartsWith("@R19") && strVer.Length > 8 ? strVer.Substring(8).TrimEnd(' ') : "";
-                            arp.ContrllerName = FrmMain.RecieveData_MashineName(ns, "@R17\r\n", out int nNG).Replace("\0", "");
-                            arp.nStatus = 0;
-                        }
+                        pending.Add(sock);
+                    }
+                }
+            }
+
+            List<Socket> connected = new List<Socket>();
+            Stopwatch sw = Stopwatch.StartNew();
+            while (pending.Count > 0 && sw.ElapsedMilliseconds < nTimeout)
+            {
+                List<Socket> write = new List<Socket>(pending);
+                List<Socket> error = new List<Socket>(pending);
+                Socket.Select(null, write, error, (int)(nTimeout - sw.ElapsedMilliseconds) * 1000);
+                foreach (Socket sock in write.Union(error))
+                {
+                    pending.Remove(sock);
+                    if (!error.Contains(sock) && sock.Poll(0, SelectMode.SelectWrite)
+                        && (int)sock.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error) == 0)
+                    {
+                        connected.Add(sock);
+                    }
+                }
+            }
+
+            Parallel.ForEach(connected, sock =>
+            {
+                FrmSearch.ArpClamp arp = dicTarget[sock];
+                try
+                {
+                    sock.Blocking = true;
+                    TcpClient tcp = new TcpClient();
+                    tcp.Client.Close();
+                    tcp.Client = sock;
+                    string strMac = MacGet(tcp, nTimeout);
+                    if (strMac != "")
+                    {
+                        NetworkStream ns = tcp.GetStream();
+                        arp.nMacAdress = FrmMain.MACMake_byte(strMac);
+                        string strVer = SendData(ns, "@R19\r\n", true);
+                        // "@R19" + 機種4文字 + バージョン
+                        arp.Ver0RVName = strVer.StartsWith("@R19") && strVer.Length > 8 ? strVer.Substring(8).TrimEnd(' ') : "";
+                        arp.ContrllerName = FrmMain.RecieveData_MashineName(ns, "@R17\r\n", out int nNG).Replace("\0", "");
+                        arp.nStatus = 0;
                     }
                 }
                 catch (Exception ex)
                 {
                     Console.WriteLine("Probe " + arp.nIpAdress + " " + ex.Message);
                 }
-                finally
-                {
-                    clients[i].Close();
-                }
             });
+
+            foreach (Socket sock in dicTarget.Keys)
+            {
+                sock.Close();
+            }
             return targets;
         }
     }

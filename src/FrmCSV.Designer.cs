@@ -139,9 +139,9 @@ namespace AlreNix
             // 
             // btnPath
             // 
-            this.btnPath.Location = new System.Drawing.Point(486, 23);
+            this.btnPath.Location = new System.Drawing.Point(486, 22);
             this.btnPath.Name = "btnPath";
-            this.btnPath.Size = new System.Drawing.Size(32, 27);
+            this.btnPath.Size = new System.Drawing.Size(40, 29);
             this.btnPath.TabIndex = 5;
             this.btnPath.Text = "...";
             this.btnPath.UseVisualStyleBackColor = true;
@@ -193,9 +193,9 @@ namespace AlreNix
             // 
             // btnFolder
             // 
-            this.btnFolder.Location = new System.Drawing.Point(486, 120);
+            this.btnFolder.Location = new System.Drawing.Point(486, 119);
             this.btnFolder.Name = "btnFolder";
-            this.btnFolder.Size = new System.Drawing.Size(32, 27);
+            this.btnFolder.Size = new System.Drawing.Size(40, 29);
             this.btnFolder.TabIndex = 9;
             this.btnFolder.Text = "...";
             this.btnFolder.UseVisualStyleBackColor = true;

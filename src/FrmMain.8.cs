@@ -514,7 +514,7 @@ namespace AlreNix
                     {
                         m_CommonData.lstSTEP.Add(stepTempData);
                         //接続条件登録
-                        m_CommonData.lstSTEP_Connection.Add(STEPDataConnectGet(m_CommonData.lstSTEP[h]));
+                        m_CommonData.lstSTEP_Connection.Add(STEPDataConnectGet(stepTempData));
                         //印刷するSTEPデータの有無チェック
                         if (m_CommonData.lstSTEP.Count > 0) printCheck = true;
                     }

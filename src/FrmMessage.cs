@@ -20,5 +20,14 @@ namespace AlreNix
             get { return lblMessage.Text; }
             set { lblMessage.Text = value; }
         }
+
+        /// <summary>
+        /// 呼び出し側はShow()とRefresh()の直後に画面を止めて処理するため、ここで表示と描画を済ませる
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            Application.DoEvents();
+        }
     }
 }

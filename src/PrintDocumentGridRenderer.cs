@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using C1.Win.C1FlexGrid;
 
@@ -11,6 +12,7 @@ namespace AlreNix
     /// 固定行・固定列は各ページに見出しとして繰り返し、非表示列は印刷しない。
     /// 余白内に入らない行は次のページへ、入らない列は同じ行範囲の次のページへ送る。
     /// ページ割りは最初の PrintPage で e.MarginBounds から決まり、それまで PageCount は 1。
+    /// 文字は GraphicsPath で描く (Mono の印刷では DrawString の位置と大きさが PageUnit とずれるため)。
     /// </summary>
     public class PrintDocumentGridRenderer
     {
@@ -20,7 +22,7 @@ namespace AlreNix
         private List<int> _fixedCols;
         private float[] _width;                 // 列幅 (1/100 インチ)
         private float[] _height;                // 行高さ (1/100 インチ)
-        private Font _font;
+        private float _emSize;                  // 文字の大きさ (1/100 インチ)
 
         public PrintDocumentGridRenderer(C1FlexGrid flex)
         {
@@ -110,8 +112,14 @@ namespace AlreNix
 
                     object v = _flex[r, c];
                     string text = (v is bool) ? ((bool)v ? "✔" : "") : CommonData.GridValueGet(v);
-                    RectangleF textRc = new RectangleF(x + 2, y, Math.Max(w - 4, 0), _height[r]);
-                    e.Graphics.DrawString(text, _font, Brushes.Black, textRc, sf);
+                    using (GraphicsPath path = new GraphicsPath())
+                    {
+                        path.AddString(text, _flex.Font.FontFamily, (int)_flex.Font.Style, _emSize, new RectangleF(x + 2, y, Math.Max(w - 4, 0), _height[r]), sf);
+                        GraphicsState state = e.Graphics.Save();
+                        e.Graphics.SetClip(cell);
+                        e.Graphics.FillPath(Brushes.Black, path);
+                        e.Graphics.Restore(state);
+                    }
                     e.Graphics.DrawRectangle(Pens.Black, x, y, w, _height[r]);
                     x += w;
                 }
@@ -128,7 +136,7 @@ namespace AlreNix
         /// </summary>
         private void PageLayout(Rectangle rc)
         {
-            // 画面の列幅 (96dpi のピクセル) を 1/100 インチにする
+            // 画面の列幅・行高さ (96dpi のピクセル) を 1/100 インチにする
             _width = new float[_flex.Cols.Count];
             _fixedCols = new List<int>();
             List<int> scrollCols = new List<int>();
@@ -161,8 +169,7 @@ namespace AlreNix
             {
                 _width[c] *= scale;
             }
-            Font f = _flex.Font;
-            _font = new Font(f.FontFamily, f.SizeInPoints * scale, f.Style, GraphicsUnit.Point);
+            _emSize = _flex.Font.SizeInPoints * 100f / 72f * scale;
             _height = new float[_flex.Rows.Count];
             float fixedHeight = 0;
             for (int r = 0; r < _flex.Rows.Count; r++)

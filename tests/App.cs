@@ -63,12 +63,25 @@ namespace AlreNix.Tests
 
         public void Ui(Action a) => Main.Invoke(a);
 
-        /// <summary>A private field (control, state) of the main window.</summary>
-        public T Field<T>(string name) => (T)typeof(FrmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(Main);
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static;
+
+        /// <summary>A private field (control, state) of a form.</summary>
+        public static T Priv<T>(object form, string name) => (T)form.GetType().GetField(name, All).GetValue(form);
+
+        /// <summary>Calls one of a form's own methods or handlers (on the calling thread).</summary>
+        public static object Run(object form, string name, params object[] args) => form.GetType().GetMethod(name, All).Invoke(form, args);
+
+        public T Field<T>(string name) => Priv<T>(Main, name);
+
+        /// <summary>The style a cell was given with SetCellStyle (null when none).</summary>
+        public static C1.Win.C1FlexGrid.CellStyle StyleOf(C1.Win.C1FlexGrid.C1FlexGrid grid, int row, int col)
+        {
+            var styles = Priv<Dictionary<int, C1.Win.C1FlexGrid.CellStyle>>(grid.Rows[row], "Styles");
+            return styles.TryGetValue(col, out var style) ? style : null;
+        }
 
         /// <summary>Calls one of the main window's own methods or handlers on the UI thread.</summary>
-        public object Call(string name, params object[] args) =>
-            Ui(() => typeof(FrmMain).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Main, args));
+        public object Call(string name, params object[] args) => Ui(() => Run(Main, name, args));
 
         /// <summary>
         /// Starts code on the UI thread that opens modal windows, and answers each with the

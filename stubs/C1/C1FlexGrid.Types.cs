@@ -64,8 +64,6 @@ namespace C1.Win.C1FlexGrid
 
     public class CellStyleCollection
     {
-        private readonly Dictionary<string, CellStyle> _styles = new Dictionary<string, CellStyle>();
-
         internal CellStyleCollection()
         {
             Normal = Add("Normal");
@@ -78,16 +76,9 @@ namespace C1.Win.C1FlexGrid
         public CellStyle Alternate { get; private set; }
         public CellStyle Fixed { get; private set; }
 
-        public CellStyle this[string name]
-        {
-            get { CellStyle s; _styles.TryGetValue(name, out s); return s; }
-        }
-
         public CellStyle Add(string name)
         {
-            CellStyle s = new CellStyle(name);
-            _styles[name] = s;
-            return s;
+            return new CellStyle(name);
         }
     }
 

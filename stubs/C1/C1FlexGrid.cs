@@ -1,7 +1,8 @@
 // Stand-in for ComponentOne's C1FlexGrid control (C1.Win.C1FlexGrid; not served by any registry
 // here): members the program calls only. The cells live here, counted over all rows and columns
 // including the fixed ones; display and editing are handed to a WinForms DataGridView in virtual
-// mode that shows grid row r / column c as its own row r / column c (fixed ones frozen, read-only).
+// mode (FlexView.cs): the first fixed row is its column header row, other fixed rows and the fixed
+// columns are frozen read-only cells, column c is its column c.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -174,55 +175,11 @@ namespace C1.Win.C1FlexGrid
                 int w = 20;
                 for (int r = 0; r < Rows.Count; r++)
                 {
-                    CellStyle st = GetStyle(r, c);
-                    Font font = st != null && st.Font != null ? st.Font : Font;
                     int iw = GetCellImage(r, c) != null ? Rows[r].HeightDisplay : 0;
-                    w = Math.Max(w, TextRenderer.MeasureText(Convert.ToString(this[r, c]), font).Width + iw + 8);
+                    w = Math.Max(w, TextRenderer.MeasureText(Convert.ToString(this[r, c]), GetStyle(r, c).Font ?? Font).Width + iw + 8);
                 }
                 Cols[c].Width = w + extraSpace;
             }
-        }
-
-        /// <summary>Draws the cells row..rowSel, col..colSel as the grid shows them (for printing).</summary>
-        public Image CreateImage(int row, int col, int rowSel, int colSel)
-        {
-            int w = 1, h = 1;
-            for (int c = col; c <= colSel; c++)
-                w += Cols[c].Visible ? Cols[c].WidthDisplay : 0;
-            for (int r = row; r <= rowSel; r++)
-                h += Rows[r].Visible ? Rows[r].HeightDisplay : 0;
-            Bitmap bmp = new Bitmap(w, h);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.White);
-                int y = 0;
-                for (int r = row; r <= rowSel; r++)
-                {
-                    if (!Rows[r].Visible)
-                        continue;
-                    int x = 0, rh = Rows[r].HeightDisplay;
-                    for (int c = col; c <= colSel; c++)
-                    {
-                        if (!Cols[c].Visible)
-                            continue;
-                        Rectangle rc = new Rectangle(x, y, Cols[c].WidthDisplay, rh);
-                        CellStyle st = GetStyle(r, c);
-                        if (st != null && !IsDefault(st.BackColor))
-                            using (Brush b = new SolidBrush(st.BackColor))
-                                g.FillRectangle(b, rc);
-                        PaintContent(g, rc, r, c, st);
-                        g.DrawRectangle(Pens.Gray, rc);
-                        x += rc.Width;
-                    }
-                    y += rh;
-                }
-            }
-            return bmp;
-        }
-
-        public Image CreateImage()
-        {
-            return CreateImage(0, 0, Rows.Count - 1, Cols.Count - 1);
         }
 
         public void BeginInit()
@@ -325,22 +282,14 @@ namespace C1.Win.C1FlexGrid
             return row >= Rows.Fixed && Cols[col].DataType == typeof(bool);
         }
 
-        /// <summary>Draws a cell's image, check box or text into rc (used for fixed cells of check columns and printing).</summary>
+        /// <summary>Draws a cell's image and text into rc (cells with an image, fixed cells of check box columns).</summary>
         internal void PaintContent(Graphics g, Rectangle rc, int row, int col, CellStyle st)
         {
             Image img = GetCellImage(row, col);
             if (img != null)
                 g.DrawImage(img, rc.X + 2, rc.Y + 2, rc.Height - 4, rc.Height - 4);
-            if (IsBoolCell(row, col))
-            {
-                ControlPaint.DrawCheckBox(g, rc.X + (rc.Width - 13) / 2, rc.Y + (rc.Height - 13) / 2, 13, 13,
-                    true.Equals(this[row, col]) ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
-                return;
-            }
-            Color fore = st != null && !IsDefault(st.ForeColor) ? st.ForeColor : ForeColor;
-            Font font = st != null && st.Font != null ? st.Font : Font;
             Rectangle tr = new Rectangle(rc.X + 2 + (img != null ? rc.Height : 0), rc.Y, rc.Width - 4, rc.Height);
-            TextRenderer.DrawText(g, Convert.ToString(this[row, col]), font, tr, fore,
+            TextRenderer.DrawText(g, Convert.ToString(this[row, col]), st.Font ?? Font, tr, IsDefault(st.ForeColor) ? ForeColor : st.ForeColor,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
 
@@ -535,15 +484,20 @@ namespace C1.Win.C1FlexGrid
                     BeginInvoke(new MethodInvoker(ShowSelection));
                 return;
             }
-            _row = _rowSel = cur.RowIndex + off;
-            _col = _colSel = cur.ColumnIndex;
+            int row = cur.RowIndex + off, col = cur.ColumnIndex, rowSel = row, colSel = col;
             foreach (DataGridViewCell cell in _view.SelectedCells)
             {
-                if (Math.Abs(cell.RowIndex + off - _row) >= Math.Abs(_rowSel - _row))
-                    _rowSel = cell.RowIndex + off;
-                if (Math.Abs(cell.ColumnIndex - _col) >= Math.Abs(_colSel - _col))
-                    _colSel = cell.ColumnIndex;
+                if (Math.Abs(cell.RowIndex + off - row) >= Math.Abs(rowSel - row))
+                    rowSel = cell.RowIndex + off;
+                if (Math.Abs(cell.ColumnIndex - col) >= Math.Abs(colSel - col))
+                    colSel = cell.ColumnIndex;
             }
+            if (row == _row && col == _col && rowSel == _rowSel && colSel == _colSel)
+                return;
+            _row = row;
+            _col = col;
+            _rowSel = rowSel;
+            _colSel = colSel;
             OnSelChange();
         }
 
@@ -559,6 +513,44 @@ namespace C1.Win.C1FlexGrid
         {
             if (AfterEdit != null)
                 AfterEdit(this, new RowColEventArgs(row, col));
+        }
+
+        /// <summary>The selected cells as tab-separated lines.</summary>
+        internal string SelectionText()
+        {
+            CellRange rg = GetCellRange(_row, _col, _rowSel, _colSel);
+            string[] lines = new string[rg.r2 - rg.r1 + 1];
+            for (int r = rg.r1; r <= rg.r2; r++)
+            {
+                string[] fields = new string[rg.c2 - rg.c1 + 1];
+                for (int c = rg.c1; c <= rg.c2; c++)
+                    fields[c - rg.c1] = Convert.ToString(this[r, c]);
+                lines[r - rg.r1] = string.Join("\t", fields);
+            }
+            return string.Join("\r\n", lines);
+        }
+
+        /// <summary>
+        /// Pastes tab-separated text from the cursor on (null: clears the selection) as user edits:
+        /// fixed cells and cells whose BeforeEdit cancels are left alone.
+        /// </summary>
+        internal void UserPaste(string text)
+        {
+            CellRange rg = GetCellRange(_row, _col, _rowSel, _colSel);
+            string[] lines = text == null ? null : text.TrimEnd('\r', '\n').Replace("\r\n", "\n").Split('\n');
+            int rows = lines == null ? rg.r2 - rg.r1 + 1 : lines.Length;
+            for (int i = 0; i < rows && rg.r1 + i < Rows.Count; i++)
+            {
+                string[] fields = lines == null ? new string[rg.c2 - rg.c1 + 1] : lines[i].Split('\t');
+                for (int j = 0; j < fields.Length && rg.c1 + j < Cols.Count; j++)
+                {
+                    int r = rg.r1 + i, c = rg.c1 + j;
+                    if (r < Rows.Fixed || c < Cols.Fixed || OnBeforeEdit(r, c))
+                        continue;
+                    if (SetData(r, c, fields[j], true))
+                        OnAfterEdit(r, c);
+                }
+            }
         }
 
         /// <summary>A user click or Space on a Boolean cell: BeforeEdit, toggle, CellChecked, AfterEdit.</summary>

@@ -2,12 +2,14 @@
 // here): the WinForms DataGridView, in virtual mode, that shows and edits a C1FlexGrid's cells and
 // turns the user's clicks, keys and edits into the grid's events.
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace C1.Win.C1FlexGrid
 {
     internal class FlexView : DataGridView
     {
+        private static readonly FieldInfo MonoFirstCol = typeof(DataGridView).GetField("first_col_index", BindingFlags.NonPublic | BindingFlags.Instance);
         private readonly C1FlexGrid _grid;
 
         /// <summary>Rows.Fixed the view was last laid out with.</summary>
@@ -46,8 +48,12 @@ namespace C1.Win.C1FlexGrid
                     _grid.ToggleCheck(e.RowIndex + Off, e.ColumnIndex);
             };
             SelectionChanged += delegate { _grid.ViewSelectionChanged(); };
+            CellDoubleClick += delegate (object s, DataGridViewCellEventArgs e)
+            {
+                if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !this[e.ColumnIndex, e.RowIndex].ReadOnly)
+                    BeginEdit(true);
+            };
             VerticalScrollBar.VisibleChanged += delegate { _grid.ExtendLast(); };
-
         }
 
         private void View_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -102,7 +108,10 @@ namespace C1.Win.C1FlexGrid
             base.OnMouseDown(e);
         }
 
-        /// <summary>Arrow, Tab and Enter moves ask first and stop at the fixed cells; Space toggles a check box.</summary>
+        /// <summary>
+        /// Arrow, Tab and Enter moves ask first and stop at the fixed cells; Space toggles a check box;
+        /// with AutoClipboard Ctrl+C copies, Ctrl+V pastes and Delete clears the selection.
+        /// </summary>
         protected override bool ProcessDataGridViewKey(KeyEventArgs e)
         {
             Point cur = CurrentCellAddress;
@@ -111,6 +120,16 @@ namespace C1.Win.C1FlexGrid
             int r = cur.Y + Off, c = cur.X;
             switch (e.KeyCode)
             {
+                case Keys.C when e.Control && _grid.AutoClipboard:
+                    Clipboard.SetText(_grid.SelectionText());
+                    return true;
+                case Keys.V when e.Control && _grid.AutoClipboard:
+                    if (Clipboard.ContainsText())
+                        _grid.UserPaste(Clipboard.GetText());
+                    return true;
+                case Keys.Delete when _grid.AutoClipboard:
+                    _grid.UserPaste(null);
+                    return true;
                 case Keys.Space:
                     if (!_grid.IsBoolCell(r, c))
                         return base.ProcessDataGridViewKey(e);
@@ -136,14 +155,21 @@ namespace C1.Win.C1FlexGrid
             get { return ClientSize.Width - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0) - 2; }
         }
 
-        /// <summary>Mono scrolls too far right when a hidden column lies left of the cursor: scroll back when all columns fit.</summary>
+        /// <summary>
+        /// Mono's DataGridView scrolls one column too far when a hidden column lies left of the cursor
+        /// (its first_col_index); scroll back to the first column whenever all columns fit.
+        /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
             int width = 0;
             foreach (DataGridViewColumn c in Columns)
                 width += c.Visible ? c.Width : 0;
-            if (HorizontalScrollingOffset != 0 && width <= ExtentWidth)
+            if (MonoFirstCol != null && (int)MonoFirstCol.GetValue(this) != 0 && width <= ExtentWidth)
+            {
+                MonoFirstCol.SetValue(this, 0);
+                HorizontalScrollBar.Value = 0;
                 HorizontalScrollingOffset = 0;
+            }
             base.OnPaint(e);
         }
 
