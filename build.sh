@@ -4,5 +4,5 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build IotMonitor.slnx -c Debug -nologo -v q
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
-export MONO_IOMAP=all
+export MONO_IOMAP=all MONO_THREADS_PER_CPU=50
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/IotMonitor.Tests.dll -parallel none "$@"

@@ -8,8 +8,8 @@ namespace AlreNix
     /// </summary>
     public partial class FrmCSV : Form
     {
-        // 保存条件 Cond bit0～10（印刷のCSV保存設定と同じ順）
-        private static readonly int[] CondNo = { 1421, 1423, 1389, 1405, 1406, 1499, 1408, 1409, 1410, 1077, 1412 };
+        // 保存条件 Cond bit0～10（LogSaveのイベント番号順、印刷のCSV保存設定と同じ）
+        private static readonly int[] CondNo = { 1406, 1499, 1408, 1409, 1410, 1077, 1412, 1389, 1405, 1421, 1423 };
         // 保存項目 Contents bit0～5（0:見出し行 1:日付 2:時刻 3:Model名 4:STEP 5:STEPコメント）
         private static readonly int[] ContentsNo = { 1098, 1045, 1046, 1416, 1406, 1418 };
         // ファイル作成間隔 FileTiming_Build 0～4（時、日、週、月、年）

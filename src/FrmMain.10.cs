@@ -332,7 +332,7 @@ namespace AlreNix
                                             Common.frmOUTPUT.LogOut(LanguageNo(1131) + " : SiO No." + (Common.m_MonitorMove[i].SiONo + 1).ToString() + LanguageNo(1136), Common.MessageType.Information);
 
                                             ConnectIcon(Common.m_MonitorMove[i].SiONo, test);
-                                            Common.m_frmAlarm.Close();
+                                            if (Common.m_frmAlarm != null) { Common.m_frmAlarm.Close(); }
                                         }
                                     }
 

@@ -545,7 +545,10 @@ namespace AlreNix
 
                             catch (Exception ex)
                             {
+                                // A refused connection ends here: the row is marked as not connected.
                                 System.Console.WriteLine(ex.Message);
+                                ConnectIcon((CtGrid.Row) - 1, false);
+                                MessageBox.Show(LanguageNo(1196));//"接続出来ませんでした");
                             }
                             finally
                             {
@@ -662,6 +665,7 @@ namespace AlreNix
                                 catch (Exception ex)
                                 {
                                     System.Console.WriteLine(ex.Message);
+                                    ConnectIcon((tmp[nnn]) - 1, false);
                                 }
                                 finally
                                 {

@@ -79,7 +79,7 @@ namespace AlreNix
 				this.Invoke((MethodInvoker)(() => lblCycleTime.Focus()));
 
 				//リターンキーで取込完了
-				if (uiKey.Key.ToString() == "Return" || uiKey.Key.ToString() == "Tab")
+				if (uiKey.Key == Keys.Return || uiKey.Key == Keys.Tab)
 				{
 					if (0 < m_strTmpBarcode.Length)
 					{

@@ -291,17 +291,18 @@ namespace AlreNix
                 }
                 
                 flex[1, 0] = LanguageNo(1403); //"保存条件";
-                flex[2, 1] = LanguageNo(1421); //"IN変化";
-                flex[3, 1] = LanguageNo(1423); //"IN同時";
-                flex[4, 1] = LanguageNo(1389); //"STEP";
-                flex[5, 1] = LanguageNo(1405); //"回収不良";
-                flex[6, 1] = LanguageNo(1406); //"終了";
-                flex[7, 1] = LanguageNo(1499); //"エラー";
-                flex[8, 1] = LanguageNo(1408); //"MSオン";
-                flex[9, 1] = LanguageNo(1409); //"MSオフ";
-                flex[10, 1] = LanguageNo(1410); //"MS一致";
-                flex[11, 1] = LanguageNo(1077); //"MS不一致";
-                flex[12, 1] = LanguageNo(1412); //"MS回数";
+                // Row 2 + n is bit n of Cond, the event number LogSave logs (Common.LogComment).
+                flex[2, 1] = LanguageNo(1406);
+                flex[3, 1] = LanguageNo(1499);
+                flex[4, 1] = LanguageNo(1408);
+                flex[5, 1] = LanguageNo(1409);
+                flex[6, 1] = LanguageNo(1410);
+                flex[7, 1] = LanguageNo(1077);
+                flex[8, 1] = LanguageNo(1412);
+                flex[9, 1] = LanguageNo(1389);
+                flex[10, 1] = LanguageNo(1405);
+                flex[11, 1] = LanguageNo(1421);
+                flex[12, 1] = LanguageNo(1423);
                 // Cond is a bit mask. Bit 0 (1) maps to row 2 and so on up to bit 10 (1024) on row
                 // 12. For example, Cond = 5 ticks rows 2 and 4.
                 if ((m_CommonData.CsvData.Cond & 1) > 0)

@@ -12,7 +12,7 @@ namespace AlreNix
     /// 固定行・固定列は各ページに見出しとして繰り返し、非表示列は印刷しない。
     /// 余白内に入らない行は次のページへ、入らない列は同じ行範囲の次のページへ送る。
     /// ページ割りは最初の PrintPage で e.MarginBounds から決まり、それまで PageCount は 1。
-    /// 文字は GraphicsPath で描く (Mono の印刷では DrawString の位置と大きさが PageUnit とずれるため)。
+    /// 文字は GraphicsPath で描く (Mono の印刷では DrawString の位置と大きさが 1/100 インチ単位とずれるため)。
     /// </summary>
     public class PrintDocumentGridRenderer
     {
@@ -31,7 +31,7 @@ namespace AlreNix
 
         /// <summary>
         /// ActualSize: 画面の列幅のまま印刷 (入らない列は次のページ)。指定なし: 幅に合わせて縮小。
-        /// ExtendLastCol: 各ページの最後の列を右余白まで広げる。
+        /// ExtendLastCol: グリッドの最後の列を右余白まで広げる。
         /// </summary>
         public PrintGridFlags Options { get; set; }
 
@@ -75,6 +75,7 @@ namespace AlreNix
             rows.AddRange(_rowPages[CurrentPage / _colPages.Count]);
             List<int> cols = new List<int>(_fixedCols);
             cols.AddRange(_colPages[CurrentPage % _colPages.Count]);
+            bool lastColPage = (CurrentPage % _colPages.Count) == (_colPages.Count - 1);
 
             StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
             sf.LineAlignment = StringAlignment.Center;
@@ -90,7 +91,7 @@ namespace AlreNix
                 {
                     int c = cols[i];
                     float w = _width[c];
-                    if ((i == cols.Count - 1) && ((Options & PrintGridFlags.ExtendLastCol) != 0))
+                    if ((i == cols.Count - 1) && lastColPage && ((Options & PrintGridFlags.ExtendLastCol) != 0))
                     {
                         w = Math.Max(w, rc.Right - x);
                     }
@@ -112,11 +113,15 @@ namespace AlreNix
 
                     object v = _flex[r, c];
                     string text = (v is bool) ? ((bool)v ? "✔" : "") : CommonData.GridValueGet(v);
+                    // 文字は 10 倍の大きさでパスにし、1/10 に縮めてセルの中だけに塗る
+                    // (Mono の libgdiplus は小さなパスを太らせて塗るため)
                     using (GraphicsPath path = new GraphicsPath())
                     {
-                        path.AddString(text, _flex.Font.FontFamily, (int)_flex.Font.Style, _emSize, new RectangleF(x + 2, y, Math.Max(w - 4, 0), _height[r]), sf);
+                        path.AddString(text, _flex.Font.FontFamily, (int)_flex.Font.Style, _emSize * 10,
+                            new RectangleF((x + 2) * 10, y * 10, Math.Max(w - 4, 0) * 10, _height[r] * 10), sf);
                         GraphicsState state = e.Graphics.Save();
                         e.Graphics.SetClip(cell);
+                        e.Graphics.ScaleTransform(0.1f, 0.1f);
                         e.Graphics.FillPath(Brushes.Black, path);
                         e.Graphics.Restore(state);
                     }
@@ -181,7 +186,7 @@ namespace AlreNix
                 }
             }
 
-            // 列の割り付け: 固定列の右に入るだけ並べる (1 ページ最低 1 列)
+            // 列の割り付け: 固定列の右に入るだけ並べる (1 ページ最低 1 列、0.5 は縮小時の誤差分)
             float fixedWidth = 0;
             foreach (int c in _fixedCols)
             {
@@ -192,7 +197,7 @@ namespace AlreNix
             float pageWidth = fixedWidth;
             foreach (int c in scrollCols)
             {
-                if ((page.Count > 0) && (pageWidth + _width[c] > rc.Width))
+                if ((page.Count > 0) && (pageWidth + _width[c] > rc.Width + 0.5f))
                 {
                     _colPages.Add(page);
                     page = new List<int>();

@@ -101,14 +101,32 @@ namespace AlreNix.Tests
                 {
                     FieldInfo msg = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     texts.Add(msg != null ? (string)msg.GetValue(dialog) : dialog.Text);
-                    dialog.DialogResult = answer(dialog);
+                    DialogResult result = answer(dialog);
+                    if (result != DialogResult.None)
+                    {
+                        dialog.DialogResult = result;
+                    }
                 });
+            }
+            if (!run.AsyncWaitHandle.WaitOne(30000))
+            {
+                throw new TimeoutException("still waiting after " + texts.Count + " windows: " + string.Join(" / ", texts));
             }
             Main.EndInvoke(run);
             return texts;
         }
 
         public static Func<Form, DialogResult> Press(DialogResult r) => f => r;
+
+        /// <summary>Answers a file dialog: types the path as the file name and presses its OK button.</summary>
+        public static Func<Form, DialogResult> FileName(string path) => dialog =>
+        {
+            Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Run(dialog.AcceptButton, "OnClick", EventArgs.Empty);
+            return DialogResult.None;
+        };
+
+        private static IEnumerable<Control> Descendants(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
     }
 
     [CollectionDefinition("App")]

@@ -12,16 +12,21 @@ namespace C1.Win.C1FlexGrid
 {
     public partial class C1FlexGrid
     {
-        /// <summary>Writes every cell, one line a row, fields split by tab (comma for TextComma), in the given encoding.</summary>
+        /// <summary>
+        /// Writes the cells (with the fixed cells when IncludeFixedCells), one line a row, fields split by
+        /// tab (comma for TextComma), in the given encoding.
+        /// </summary>
         public void SaveGrid(Stream stream, FileFormatEnum format, FileFlags flags, Encoding encoding)
         {
             string sep = format == FileFormatEnum.TextComma ? "," : "\t";
+            int r0 = (flags & FileFlags.IncludeFixedCells) != 0 ? 0 : Rows.Fixed;
+            int c0 = (flags & FileFlags.IncludeFixedCells) != 0 ? 0 : Cols.Fixed;
             StreamWriter writer = new StreamWriter(stream, encoding);
-            for (int r = 0; r < Rows.Count; r++)
+            for (int r = r0; r < Rows.Count; r++)
             {
-                string[] fields = new string[Cols.Count];
-                for (int c = 0; c < Cols.Count; c++)
-                    fields[c] = Convert.ToString(this[r, c]);
+                string[] fields = new string[Cols.Count - c0];
+                for (int c = c0; c < Cols.Count; c++)
+                    fields[c - c0] = Convert.ToString(this[r, c]);
                 writer.Write(string.Join(sep, fields) + "\r\n");
             }
             writer.Flush();
@@ -29,7 +34,8 @@ namespace C1.Win.C1FlexGrid
 
         /// <summary>
         /// Reads text written by SaveGrid (encoding from its byte order mark, else the system's) into the
-        /// cells from (0, 0), growing Rows and Cols to fit; trailing NULs after the text are ignored.
+        /// cells from (0, 0) with IncludeFixedCells, else from the first scrollable cell, growing Rows and
+        /// Cols to fit; trailing NULs after the text are ignored.
         /// </summary>
         public void LoadGrid(Stream stream, FileFormatEnum format, FileFlags flags)
         {
@@ -39,15 +45,17 @@ namespace C1.Win.C1FlexGrid
             if (count > 0 && lines[count - 1] == "")
                 count--;
             char sep = format == FileFormatEnum.TextComma ? ',' : '\t';
+            int r0 = (flags & FileFlags.IncludeFixedCells) != 0 ? 0 : Rows.Fixed;
+            int c0 = (flags & FileFlags.IncludeFixedCells) != 0 ? 0 : Cols.Fixed;
             for (int r = 0; r < count; r++)
             {
                 string[] fields = lines[r].Split(sep);
-                if (Rows.Count <= r)
-                    Rows.Count = r + 1;
-                if (Cols.Count < fields.Length)
-                    Cols.Count = fields.Length;
-                for (int c = 0; c < Cols.Count; c++)
-                    this[r, c] = c < fields.Length ? fields[c] : null;
+                if (Rows.Count <= r0 + r)
+                    Rows.Count = r0 + r + 1;
+                if (Cols.Count < c0 + fields.Length)
+                    Cols.Count = c0 + fields.Length;
+                for (int c = c0; c < Cols.Count; c++)
+                    this[r0 + r, c] = c - c0 < fields.Length ? fields[c - c0] : null;
             }
         }
 
