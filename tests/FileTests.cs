@@ -144,5 +144,38 @@ namespace AlreNix.Tests
                 Assert.Equal("end", CommonData.GridValueGet(step[2, 6]));
             });
         }
+    
+        [Fact]
+        public void SssXlsCheckBoxesSaveAndLoadTheGridsAndExcelReadUsesThem()
+        {
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(dir);
+            try
+            {
+                app.Ui(() => { step[1, 1] = "3"; step[1, 2] = "7"; ct[1, 1] = "127.0.0.4"; });
+                app.Call("checkBox1_CheckedChanged", null, null);
+                Assert.True(File.Exists(Path.Combine(dir, "sss.xls")));
+                app.Ui(() => { step[1, 1] = ""; ct[1, 1] = ""; });
+                app.Call("checkBox2_CheckedChanged", null, null);
+                app.Ui(() =>
+                {
+                    Assert.Equal("3", CommonData.GridValueGet(step[1, 1]));
+                    Assert.Equal("127.0.0.4", CommonData.GridValueGet(ct[1, 1]));
+                });
+
+                // Excel read: the chosen (compressed) project file plus the grids of sss.xls
+                string file = Path.Combine(dir, "p.iots");
+                FillProject();
+                app.Answer(() => app.Call("c1Command1_Save_Click", null, null), App.FileName(file), App.Press(DialogResult.OK));
+                app.Call("DataReset");
+                var said = app.Answer(() => app.Call("c1excelRead_Click", null, null), App.FileName(file), App.Press(DialogResult.OK));
+                Assert.Equal(FrmMain.LanguageNo(1169), said[1]);
+                AssertProject();
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+            }
+        }
     }
 }
