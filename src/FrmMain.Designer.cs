@@ -314,7 +314,7 @@ namespace AlreNix
             // 
             this.btnModelSetting.Location = new System.Drawing.Point(220, 40);
             this.btnModelSetting.Name = "btnModelSetting";
-            this.btnModelSetting.Size = new System.Drawing.Size(110, 30);
+            this.btnModelSetting.Size = new System.Drawing.Size(150, 30);
             this.btnModelSetting.TabIndex = 5;
             this.btnModelSetting.Tag = "1468";
             this.btnModelSetting.Text = "Model設定";
@@ -323,9 +323,9 @@ namespace AlreNix
             // 
             // btnPara
             // 
-            this.btnPara.Location = new System.Drawing.Point(336, 40);
+            this.btnPara.Location = new System.Drawing.Point(376, 40);
             this.btnPara.Name = "btnPara";
-            this.btnPara.Size = new System.Drawing.Size(110, 30);
+            this.btnPara.Size = new System.Drawing.Size(150, 30);
             this.btnPara.TabIndex = 6;
             this.btnPara.Tag = "1485";
             this.btnPara.Text = "パラメータ設定";
@@ -334,9 +334,9 @@ namespace AlreNix
             // 
             // btnCSV
             // 
-            this.btnCSV.Location = new System.Drawing.Point(452, 40);
+            this.btnCSV.Location = new System.Drawing.Point(532, 40);
             this.btnCSV.Name = "btnCSV";
-            this.btnCSV.Size = new System.Drawing.Size(110, 30);
+            this.btnCSV.Size = new System.Drawing.Size(150, 30);
             this.btnCSV.TabIndex = 7;
             this.btnCSV.Tag = "1483";
             this.btnCSV.Text = "CSV設定";
@@ -345,9 +345,9 @@ namespace AlreNix
             // 
             // btnMemo
             // 
-            this.btnMemo.Location = new System.Drawing.Point(568, 40);
+            this.btnMemo.Location = new System.Drawing.Point(688, 40);
             this.btnMemo.Name = "btnMemo";
-            this.btnMemo.Size = new System.Drawing.Size(110, 30);
+            this.btnMemo.Size = new System.Drawing.Size(150, 30);
             this.btnMemo.TabIndex = 8;
             this.btnMemo.Tag = "1482";
             this.btnMemo.Text = "I/Oメモ";
@@ -356,9 +356,9 @@ namespace AlreNix
             // 
             // btnDisp
             // 
-            this.btnDisp.Location = new System.Drawing.Point(684, 40);
+            this.btnDisp.Location = new System.Drawing.Point(844, 40);
             this.btnDisp.Name = "btnDisp";
-            this.btnDisp.Size = new System.Drawing.Size(110, 30);
+            this.btnDisp.Size = new System.Drawing.Size(150, 30);
             this.btnDisp.TabIndex = 9;
             this.btnDisp.Tag = "1484";
             this.btnDisp.Text = "出力表示";
@@ -369,7 +369,7 @@ namespace AlreNix
             // 
             this.btnCheckOne.Location = new System.Drawing.Point(730, 338);
             this.btnCheckOne.Name = "btnCheckOne";
-            this.btnCheckOne.Size = new System.Drawing.Size(120, 32);
+            this.btnCheckOne.Size = new System.Drawing.Size(150, 32);
             this.btnCheckOne.TabIndex = 10;
             this.btnCheckOne.Tag = "1486";
             this.btnCheckOne.Text = "1台確認";
@@ -378,9 +378,9 @@ namespace AlreNix
             // 
             // btnAll
             // 
-            this.btnAll.Location = new System.Drawing.Point(856, 338);
+            this.btnAll.Location = new System.Drawing.Point(886, 338);
             this.btnAll.Name = "btnAll";
-            this.btnAll.Size = new System.Drawing.Size(120, 32);
+            this.btnAll.Size = new System.Drawing.Size(150, 32);
             this.btnAll.TabIndex = 11;
             this.btnAll.Tag = "1487";
             this.btnAll.Text = "全台確認";
@@ -389,9 +389,9 @@ namespace AlreNix
             // 
             // btnSearch
             // 
-            this.btnSearch.Location = new System.Drawing.Point(982, 338);
+            this.btnSearch.Location = new System.Drawing.Point(1042, 338);
             this.btnSearch.Name = "btnSearch";
-            this.btnSearch.Size = new System.Drawing.Size(120, 32);
+            this.btnSearch.Size = new System.Drawing.Size(150, 32);
             this.btnSearch.TabIndex = 12;
             this.btnSearch.Tag = "1488";
             this.btnSearch.Text = "検索";
