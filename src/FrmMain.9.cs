@@ -467,6 +467,14 @@ namespace AlreNix
         /// </summary>
         private void printDocument2_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            // Mono の印刷 Graphics (libgdiplus) は図形を 1/100 インチで置くが、DrawString は位置をポイントのまま置く
+            // (プラットフォームの違い)。ポイント単位で 0.72 倍にし、文字も図形も 1/100 インチで置く。
+            if ((Type.GetType("Mono.Runtime") != null) && (printDocument2.PrintController.IsPreview == false))
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
+            }
+
             Font font = new System.Drawing.Font("メイリオ", 10.5f);
             Brush brush = new SolidBrush(System.Drawing.Color.Black);
 

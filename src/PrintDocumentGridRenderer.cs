@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using C1.Win.C1FlexGrid;
 
@@ -12,7 +11,6 @@ namespace AlreNix
     /// 固定行・固定列は各ページに見出しとして繰り返し、非表示列は印刷しない。
     /// 余白内に入らない行は次のページへ、入らない列は同じ行範囲の次のページへ送る。
     /// ページ割りは最初の PrintPage で e.MarginBounds から決まり、それまで PageCount は 1。
-    /// 文字は GraphicsPath で描く (Mono の印刷では DrawString の位置と大きさが 1/100 インチ単位とずれるため)。
     /// </summary>
     public class PrintDocumentGridRenderer
     {
@@ -22,7 +20,7 @@ namespace AlreNix
         private List<int> _fixedCols;
         private float[] _width;                 // 列幅 (1/100 インチ)
         private float[] _height;                // 行高さ (1/100 インチ)
-        private float _emSize;                  // 文字の大きさ (1/100 インチ)
+        private Font _font;                     // 文字 (縮小した大きさ)
 
         public PrintDocumentGridRenderer(C1FlexGrid flex)
         {
@@ -113,18 +111,7 @@ namespace AlreNix
 
                     object v = _flex[r, c];
                     string text = (v is bool) ? ((bool)v ? "✔" : "") : CommonData.GridValueGet(v);
-                    // 文字は 10 倍の大きさでパスにし、1/10 に縮めてセルの中だけに塗る
-                    // (Mono の libgdiplus は小さなパスを太らせて塗るため)
-                    using (GraphicsPath path = new GraphicsPath())
-                    {
-                        path.AddString(text, _flex.Font.FontFamily, (int)_flex.Font.Style, _emSize * 10,
-                            new RectangleF((x + 2) * 10, y * 10, Math.Max(w - 4, 0) * 10, _height[r] * 10), sf);
-                        GraphicsState state = e.Graphics.Save();
-                        e.Graphics.SetClip(cell);
-                        e.Graphics.ScaleTransform(0.1f, 0.1f);
-                        e.Graphics.FillPath(Brushes.Black, path);
-                        e.Graphics.Restore(state);
-                    }
+                    e.Graphics.DrawString(text, _font, Brushes.Black, new RectangleF(x + 2, y, Math.Max(w - 4, 0), _height[r]), sf);
                     e.Graphics.DrawRectangle(Pens.Black, x, y, w, _height[r]);
                     x += w;
                 }
@@ -174,7 +161,7 @@ namespace AlreNix
             {
                 _width[c] *= scale;
             }
-            _emSize = _flex.Font.SizeInPoints * 100f / 72f * scale;
+            _font = new Font(_flex.Font.FontFamily, _flex.Font.SizeInPoints * scale, _flex.Font.Style);
             _height = new float[_flex.Rows.Count];
             float fixedHeight = 0;
             for (int r = 0; r < _flex.Rows.Count; r++)
