@@ -843,8 +843,8 @@ namespace AlreNix
         }
 
         /// <summary>
-        /// Receive-only counterpart of SendData, with the same framing, locking and retry rules. On
-        /// failure it also restarts the ONOFFWatch stopwatch of output 5.
+        /// Receive-only counterpart of SendData, with the same locking and retry rules, reading one
+        /// reply line. On failure it also restarts the ONOFFWatch stopwatch of output 5.
         /// </summary>
         public string RecieveData(NetworkStream p_ns, bool _Connect, int nContNo)
         {
@@ -871,13 +871,14 @@ namespace AlreNix
                                     {
                                         break;
                                     }
-                                    nBufSize = p_ns.Read(dataBuffer, 0, dataBuffer.Length);
+                                    nBufSize = p_ns.Read(dataBuffer, 0, 1);
                                     if (nBufSize == 0)
                                     {
-                                        break;
+                                        // The peer closed the connection: on Linux Read keeps returning 0 (no reset error), so it counts as lost.
+                                        throw new IOException();
                                     }
                                     memoryStream.Write(dataBuffer, 0, nBufSize);
-                                } while (p_ns != null && (p_ns.DataAvailable || dataBuffer[nBufSize - 1] != '\n'));
+                                } while (p_ns != null && dataBuffer[nBufSize - 1] != '\n');
 
                                 if (0 < nBufSize)
                                 {
