@@ -741,6 +741,11 @@ namespace AlreNix
 
                                                     }
                                                 }
+                                                else
+                                                {
+                                                    // While a controller is lost the step waits, but Lamp4 still goes out to the others.
+                                                    OUTPUT_Task(i, k);
+                                                }
 
                                             }
                                             else
