@@ -131,6 +131,10 @@ namespace AlreNix.Tests
                 Assert.True(btnSTART.Enabled);
                 Assert.False(app.Field<Button>("btnAll").Enabled);
                 Assert.True(Common.frmOUTPUT.Visible);
+                // no step edits in run mode
+                var edit = new C1.Win.C1FlexGrid.RowColEventArgs(1, 1);
+                App.Run(app.Main, "StepGrid_BeforeEdit", null, edit);
+                Assert.True(edit.Cancel);
                 btnSTART.Checked = true;
             });
             Out(d[0], 1, true);
