@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -171,6 +172,50 @@ namespace AlreNix.Tests
             Assert.Equal("5", data.ParaData.STEPCond_INNo);
             Assert.Equal(new[] { "1", "2", "600", "100" }, new[] { data.lstOUT[2].SiONo, data.lstOUT[2].OUTNo, data.lstOUT[2].Blinking_ON, data.lstOUT[2].Blinking_OFF });
             Assert.Equal("3", data.lstOUT[3].OUTNo);
+        }
+
+        [Fact]
+        public void TrashButtonsResetTheParameterAndModelDialogs()
+        {
+            Form frm = null;
+            Func<string, Func<Form, DialogResult>> trash = button => dialog =>
+            {
+                frm = dialog;
+                dialog.BeginInvoke((MethodInvoker)(() => App.Run(dialog, button, null, null)));
+                return DialogResult.None;
+            };
+            Func<Form, DialogResult> yesThenClose = message =>
+            {
+                frm.BeginInvoke((MethodInvoker)(() => frm.DialogResult = DialogResult.Cancel));
+                return DialogResult.Yes;
+            };
+            C1FlexGrid outs = null;
+            CtrlInfoSel cmb1 = null;
+            app.Answer(() => app.Call("btnPara_Click", null, null), dialog =>
+            {
+                cmb1 = App.Priv<CtrlInfoSel>(dialog, "cmb1");
+                outs = App.Priv<C1FlexGrid>(dialog, "OUTGrid");
+                App.Run(dialog, "cmb1_DropDownItemClicked", cmb1, new DropDownItemClickedEventArgs(cmb1.Items[1]));
+                outs[1, 1] = "5";
+                return trash("btnParaClear_Click")(dialog);
+            }, message =>
+            {
+                trash("btnOUTClear_Click")(frm);
+                return DialogResult.Yes;
+            }, yesThenClose);
+            Assert.Equal(0, (int)cmb1.Info);
+            Assert.Equal("", outs[1, 1]);
+
+            C1FlexGrid models = null;
+            var said = app.Answer(() => app.Call("btnModelSetting_Click", null, null), dialog =>
+            {
+                models = App.Priv<C1FlexGrid>(dialog, "ModelGrid");
+                models[2, 1] = "Gear";
+                return trash("btnModelClear_Click")(dialog);
+            }, yesThenClose);
+            Assert.Equal(FrmMain.LanguageNo(1522), said[1]);
+            Assert.Equal("Model2", models[2, 1]);
+            Assert.Equal("Model2", FrmMain.m_CommonData.lstModel[1].ModelName);
         }
 
         [Fact]
