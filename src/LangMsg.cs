@@ -15,33 +15,9 @@ namespace AlreNix
                 ctrl.Text = Common.Now_Language.GetText(nNo);
             }
 
-            ToolStrip ts = ctrl as ToolStrip;
-            if (ts != null)
-            {
-                ItemChange(ts.Items);
-            }
-
             foreach (Control child in ctrl.Controls)
             {
                 LangChange(child);
-            }
-        }
-
-        private void ItemChange(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                int nNo;
-                if (int.TryParse(item.Tag as string, out nNo))
-                {
-                    item.Text = Common.Now_Language.GetText(nNo);
-                }
-
-                ToolStripDropDownItem dd = item as ToolStripDropDownItem;
-                if (dd != null)
-                {
-                    ItemChange(dd.DropDownItems);
-                }
             }
         }
     }
