@@ -286,6 +286,7 @@ namespace AlreNix.Tests
         {
             var d = Line();
             Run();
+            Out(d[0], 1, true);
             Press(d[0], 1, 1);
             Out(d[1], 1, true);
             d[1].Dispose();
