@@ -247,7 +247,7 @@ namespace C1.Win.C1FlexGrid
 
     public class RowCollection : RowColCollection<Row>
     {
-        internal RowCollection(C1FlexGrid grid, int count) : base(grid, count, 22) { }
+        internal RowCollection(C1FlexGrid grid, int count) : base(grid, count, 16) { }
 
         internal override Row Create() { return new Row(Grid); }
     }

@@ -282,14 +282,14 @@ namespace C1.Win.C1FlexGrid
             return row >= Rows.Fixed && Cols[col].DataType == typeof(bool);
         }
 
-        /// <summary>Draws a cell's image and text into rc (cells with an image, fixed cells of check box columns).</summary>
-        internal void PaintContent(Graphics g, Rectangle rc, int row, int col, CellStyle st)
+        /// <summary>Draws a cell's image and text into rc, the text cut at the cell's edges rather than left out when the row is low.</summary>
+        internal void PaintContent(Graphics g, Rectangle rc, int row, int col, CellStyle st, Color fore)
         {
             Image img = GetCellImage(row, col);
             if (img != null)
                 g.DrawImage(img, rc.X + 2, rc.Y + 2, rc.Height - 4, rc.Height - 4);
             Rectangle tr = new Rectangle(rc.X + 2 + (img != null ? rc.Height : 0), rc.Y, rc.Width - 4, rc.Height);
-            TextRenderer.DrawText(g, Convert.ToString(this[row, col]), st.Font ?? Font, tr, IsDefault(st.ForeColor) ? ForeColor : st.ForeColor,
+            TextRenderer.DrawText(g, Convert.ToString(this[row, col]), st.Font ?? Font, tr, fore,
                 TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
 
@@ -323,7 +323,10 @@ namespace C1.Win.C1FlexGrid
             if (_init > 0 || col >= _view.ColumnCount)
                 return;
             if (vr < 0)
+            {
                 _view.Columns[col].HeaderText = Convert.ToString(this[row, col]);
+                _view.InvalidateColumn(col);
+            }
             else if (vr < _view.RowCount)
                 _view.InvalidateCell(col, vr);
         }

@@ -80,31 +80,34 @@ namespace C1.Win.C1FlexGrid
             e.FormattingApplied = true;
         }
 
-        /// <summary>Cells with an image and the fixed cells of check box columns are drawn by the grid.</summary>
+        /// <summary>
+        /// All cells but check boxes are drawn by the grid: Mono's cells leave out text that is taller
+        /// than the row, and the rows are as low as the original control's.
+        /// </summary>
         private void View_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0)
-                return;
             int row = e.RowIndex + Off;
-            bool fixedCheck = Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn && !_grid.IsBoolCell(row, e.ColumnIndex);
-            if (!fixedCheck && _grid.GetCellImage(row, e.ColumnIndex) == null)
+            if (e.ColumnIndex < 0 || row < 0 || _grid.IsBoolCell(row, e.ColumnIndex))
                 return;
-            e.PaintBackground(e.CellBounds, (e.State & DataGridViewElementStates.Selected) != 0);
-            _grid.PaintContent(e.Graphics, e.CellBounds, row, e.ColumnIndex, _grid.GetStyle(row, e.ColumnIndex));
+            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            e.Paint(e.CellBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentForeground);
+            _grid.PaintContent(e.Graphics, e.CellBounds, row, e.ColumnIndex, _grid.GetStyle(row, e.ColumnIndex),
+                selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor);
             e.Handled = true;
         }
 
-        /// <summary>Fixed cells are not selectable; a click on another cell asks BeforeRowColChange/BeforeSelChange first.</summary>
+        /// <summary>
+        /// A click gives the grid the keyboard. Fixed cells are not selectable; a click on another cell
+        /// asks BeforeRowColChange/BeforeSelChange first.
+        /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             HitTestInfo hit = HitTest(e.X, e.Y);
             int row = hit.RowIndex + Off;
+            Focus();
             if (hit.Type == DataGridViewHitTestType.ColumnHeader || hit.Type == DataGridViewHitTestType.Cell
                 && (row < _grid.Rows.Fixed || hit.ColumnIndex < _grid.Cols.Fixed || _grid.CancelMove(row, hit.ColumnIndex)))
-            {
-                Focus();
                 return;
-            }
             base.OnMouseDown(e);
         }
 
