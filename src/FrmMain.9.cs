@@ -703,16 +703,26 @@ namespace AlreNix
 
         private void ItemCopy_Click(object sender, System.EventArgs e)
         {
-            Console.WriteLine("df");
+            CopyMethod(StepGrid);
         }
 
         private void ItemCopy_Click_1(object sender, System.EventArgs e)
         {
-            CtGrid.GetCellRange(CtGrid.Row, CtGrid.Col, CtGrid.RowSel, CtGrid.ColSel);
+            CopyMethod(CtGrid);
         }
 
         public void CopyMethod(C1FlexGrid grid)
         {
+            CellRange rg = grid.GetCellRange(grid.Row, grid.Col, grid.RowSel, grid.ColSel);
+            string text = "";
+            for (int i = rg.r1; i <= rg.r2; i++)
+            {
+                for (int j = rg.c1; j <= rg.c2; j++)
+                {
+                    text += CommonData.GridValueGet(grid[i, j]) + (j < rg.c2 ? "\t" : "\r\n");
+                }
+            }
+            Clipboard.SetText(text);
         }
     }
 }

@@ -94,6 +94,22 @@ namespace AlreNix.Tests
         }
 
         [Fact]
+        public void CopyMenusPutTheSelectedCellsOnTheClipboard()
+        {
+            app.Ui(() =>
+            {
+                step[1, 1] = "1"; step[1, 2] = "3"; step[2, 1] = "2";
+                step.Select(2, 2, 1, 1);
+                App.Run(app.Main, "ItemCopy_Click", null, null);
+                Assert.Equal("1\t3\r\n2\t\r\n", Clipboard.GetText());
+                ct[1, 1] = "127.0.0.2"; ct[1, 2] = "40001";
+                ct.Select(1, 1, 1, 2);
+                App.Run(app.Main, "ItemCopy_Click_1", null, null);
+                Assert.Equal("127.0.0.2\t40001\r\n", Clipboard.GetText());
+            });
+        }
+
+        [Fact]
         public void ModelDialogRefusesBadBarcodeThenStoresNames()
         {
             Form frm = null;
