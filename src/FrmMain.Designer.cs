@@ -369,7 +369,7 @@ namespace AlreNix
             // 
             this.btnCheckOne.Location = new System.Drawing.Point(730, 338);
             this.btnCheckOne.Name = "btnCheckOne";
-            this.btnCheckOne.Size = new System.Drawing.Size(150, 32);
+            this.btnCheckOne.Size = new System.Drawing.Size(240, 32);
             this.btnCheckOne.TabIndex = 10;
             this.btnCheckOne.Tag = "1486";
             this.btnCheckOne.Text = "1台確認";
@@ -378,9 +378,9 @@ namespace AlreNix
             // 
             // btnAll
             // 
-            this.btnAll.Location = new System.Drawing.Point(886, 338);
+            this.btnAll.Location = new System.Drawing.Point(976, 338);
             this.btnAll.Name = "btnAll";
-            this.btnAll.Size = new System.Drawing.Size(150, 32);
+            this.btnAll.Size = new System.Drawing.Size(240, 32);
             this.btnAll.TabIndex = 11;
             this.btnAll.Tag = "1487";
             this.btnAll.Text = "全台確認";
@@ -389,9 +389,9 @@ namespace AlreNix
             // 
             // btnSearch
             // 
-            this.btnSearch.Location = new System.Drawing.Point(1042, 338);
+            this.btnSearch.Location = new System.Drawing.Point(1222, 338);
             this.btnSearch.Name = "btnSearch";
-            this.btnSearch.Size = new System.Drawing.Size(150, 32);
+            this.btnSearch.Size = new System.Drawing.Size(240, 32);
             this.btnSearch.TabIndex = 12;
             this.btnSearch.Tag = "1488";
             this.btnSearch.Text = "検索";
