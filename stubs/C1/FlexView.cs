@@ -97,15 +97,15 @@ namespace C1.Win.C1FlexGrid
         }
 
         /// <summary>
-        /// A click gives the grid the keyboard. Fixed cells are not selectable; a click on another cell
-        /// asks BeforeRowColChange/BeforeSelChange first.
+        /// A click gives the grid the keyboard; a right click keeps the selection for the context menu.
+        /// Fixed cells are not selectable; a click on another cell asks BeforeRowColChange/BeforeSelChange first.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             HitTestInfo hit = HitTest(e.X, e.Y);
             int row = hit.RowIndex + Off;
             Focus();
-            if (hit.Type == DataGridViewHitTestType.ColumnHeader || hit.Type == DataGridViewHitTestType.Cell
+            if (e.Button == MouseButtons.Right || hit.Type == DataGridViewHitTestType.ColumnHeader || hit.Type == DataGridViewHitTestType.Cell
                 && (row < _grid.Rows.Fixed || hit.ColumnIndex < _grid.Cols.Fixed || _grid.CancelMove(row, hit.ColumnIndex)))
                 return;
             base.OnMouseDown(e);
