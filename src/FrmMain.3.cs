@@ -342,12 +342,10 @@ namespace AlreNix
                 int nAddType = 0;
                 List<int> lstUsing = new List<int>();
                 List<int> lstNoUse = new List<int>();
-                // Both loops stop Fixed entries before the end as well as skipping Fixed entries
-                // at the start.
-                for (int i = CtGrid.Rows.Fixed; i < CtGrid.Rows.Count - CtGrid.Rows.Fixed; i++)
+                for (int i = CtGrid.Rows.Fixed; i < CtGrid.Rows.Count; i++)
                 {
                     bool bBlank = false;
-                    for (int j = CtGrid.Cols.Fixed; j < CtGrid.Cols.Count - CtGrid.Cols.Fixed; j++)
+                    for (int j = CtGrid.Cols.Fixed; j < CtGrid.Cols.Count; j++)
                     {
                         // One non-empty cell is enough to count the row as in use. Despite its
                         // name, bBlank is true for rows that hold data.
@@ -401,8 +399,13 @@ namespace AlreNix
 
                 if (nAddType == 2)
                 {
-                    // Only No switches to appending. Yes and Cancel both keep gap filling.
-                    if (MessageBox.Show(LanguageNo(1495), LanguageNo(1496), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.No)
+                    // No switches to appending, Yes keeps gap filling, Cancel leaves the grid as it was.
+                    DialogResult res = MessageBox.Show(LanguageNo(1495), LanguageNo(1496), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    if (res == DialogResult.Cancel)
+                    {
+                        return;
+                    }
+                    if (res == DialogResult.No)
                     {
                         nAddType = 3;
                     }

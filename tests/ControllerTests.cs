@@ -143,6 +143,26 @@ namespace AlreNix.Tests
         }
 
         [Fact]
+        public void SearchCountsTheLastRowAndColumnAsUsedAndCancelLeavesTheGrid()
+        {
+            using (new Device("127.0.0.130", "02-00-00-01-01-30"))
+            {
+                // row 1 holds only a comment (the last column), the last row an address
+                int last = app.Ui(() => ct.Rows.Count - 1);
+                app.Ui(() => { ct[1, 7] = "note"; ct[last, 1] = "127.0.0.139"; });
+                Func<string[]> ips = () => app.Ui(() => new[] { ct[1, 1], ct[2, 1], ct[last, 1] }.Select(CommonData.GridValueGet).ToArray());
+                // searched besides the dialog's range
+                Common.m_NetworkSearchList.Add("127.0.0.130");
+                var said = app.Answer(() => app.Call("btnSearch_Click", null, null), Search(new List<CtrlController>(), "02-00-00-01-01-30"), App.Press(DialogResult.Cancel));
+                Assert.Equal(FrmMain.LanguageNo(1495), said[1]);
+                Assert.Equal(new[] { "", "", "127.0.0.139" }, ips());
+
+                app.Answer(() => app.Call("btnSearch_Click", null, null), Search(new List<CtrlController>(), "02-00-00-01-01-30"), App.Press(DialogResult.Yes));
+                Assert.Equal(new[] { "", "127.0.0.130", "127.0.0.139" }, ips());
+            }
+        }
+
+        [Fact]
         public void ControllerOfAnUnknownMacIsRefusedByCheckAndNotShownBySearch()
         {
             using (new Device("127.0.0.53", "02-00-00-09-00-53"))
