@@ -548,9 +548,12 @@ namespace AlreNix
 
                             catch (Exception ex)
                             {
-                                // A refused connection ends here: the row is marked as not connected.
+                                // A refused connection ends here: the row is marked as not connected and cleared.
                                 System.Console.WriteLine(ex.Message);
                                 ConnectIcon((CtGrid.Row) - 1, false);
+                                CtGrid[CtGrid.Row, CtGrid.Cols.Fixed + 2] = "";
+                                CtGrid[CtGrid.Row, CtGrid.Cols.Fixed + 3] = "";
+                                CtGrid[CtGrid.Row, CtGrid.Cols.Fixed + 4] = "";
                                 MessageBox.Show(LanguageNo(1196));//"接続出来ませんでした");
                             }
                             finally
@@ -668,6 +671,9 @@ namespace AlreNix
                                 catch (Exception ex)
                                 {
                                     System.Console.WriteLine(ex.Message);
+                                    CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                    CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                    CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
                                     ConnectIcon((tmp[nnn]) - 1, false);
                                 }
                                 finally
