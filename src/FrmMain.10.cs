@@ -309,7 +309,7 @@ namespace AlreNix
 
                                             if (test)
                                             {
-                                                Common.frmOUTPUT.LogOut(LanguageNo(1131) + " : " + (Common.m_MonitorMove[i].SiONo).ToString() + LanguageNo(1136), Common.MessageType.Information);
+                                                Common.frmOUTPUT.LogOut(LanguageNo(1131) + " : " + (Common.m_MonitorMove[i].SiONo + 1).ToString() + LanguageNo(1136), Common.MessageType.Information);
                                                 ConnectIcon(Common.m_MonitorMove[i].SiONo, test);
                                             }
                                         }

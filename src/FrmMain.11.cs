@@ -385,7 +385,7 @@ namespace AlreNix
                         catch (Exception ex)
                         {
                             Common.frmOUTPUT.LogOut(LanguageNo(1131) + " " + t.ToString() + ",SiO No."
-                                + Common.m_MonitorMove[nTcpIdx].SiONo.ToString() + ":" + ex.Message, Common.MessageType.Error);
+                                + (Common.m_MonitorMove[nTcpIdx].SiONo + 1).ToString() + ":" + ex.Message, Common.MessageType.Error);
                         }
                         finally
                         {
@@ -515,7 +515,7 @@ namespace AlreNix
                 catch (Exception ex)
                 {
                     Common.frmOUTPUT.LogOut(LanguageNo(1131) + " : SiO No."
-                        + Common.m_MonitorMove[nTcpIdx].SiONo.ToString() + "：" + ex.Message + ":" + (ex.InnerException != null ? ex.InnerException.Message : ""), Common.MessageType.Error);
+                        + (Common.m_MonitorMove[nTcpIdx].SiONo + 1).ToString() + "：" + ex.Message + ":" + (ex.InnerException != null ? ex.InnerException.Message : ""), Common.MessageType.Error);
                 }
                 finally
                 {
