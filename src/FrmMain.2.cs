@@ -164,6 +164,10 @@ namespace AlreNix
                                 catch (Exception ex)
                                 {
                                     Console.WriteLine(ex.Message);
+                                    if (MacOK(CtData[nnn].MAC))
+                                    {
+                                        MacList[nnn] = CtData[nnn].MAC;
+                                    }
                                 }
                                 finally
                                 {

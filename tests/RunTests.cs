@@ -282,6 +282,23 @@ namespace AlreNix.Tests
         }
 
         [Fact]
+        public void RunModeFindsAControllerMovedToAnotherAddressByItsMac()
+        {
+            Dev("127.0.0.130", "02-00-00-03-01-30");
+            Dev("127.0.0.132", "02-00-00-03-01-32");
+            app.Ui(() =>
+            {
+                step[1, 1] = "1"; step[1, 2] = "1"; step[2, 1] = "2"; step[2, 2] = "1";
+                ct[1, 1] = "127.0.0.130"; ct[1, 2] = "40001";
+                ct[2, 1] = "127.0.0.131"; ct[2, 2] = "40001"; ct[2, 3] = "02-00-00-03-01-32";
+            });
+            // no message (1401) to answer
+            app.Answer(() => btnMove.Checked = true);
+            Assert.True(app.Ui(() => btnMove.Checked));
+            Assert.Equal("127.0.0.132", app.Ui(() => ct[2, 1]));
+        }
+
+        [Fact]
         public void LostControllerRaisesTheAlarmAndLamp4ThenReconnectsAndTheRunGoesOn()
         {
             var d = Line();
