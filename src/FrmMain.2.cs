@@ -257,7 +257,7 @@ namespace AlreNix
                                 if (MACMake(m_lstArpClamp[k].nMacAdress) == CtData[j].MAC)
                                 {
                                     CtData[j].IP = m_lstArpClamp[k].nIpAdress;
-                                    CtGrid[CtGrid.Rows.Fixed + j, CtGrid.Cols.Fixed] = m_lstArpClamp[k].nIpAdress;
+                                    CtGrid[CtGrid.Rows.Fixed + CtData[j].SiONo, CtGrid.Cols.Fixed] = m_lstArpClamp[k].nIpAdress;
                                     break;
                                 }
                             }

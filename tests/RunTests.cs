@@ -288,14 +288,15 @@ namespace AlreNix.Tests
             Dev("127.0.0.132", "02-00-00-03-01-32");
             app.Ui(() =>
             {
-                step[1, 1] = "1"; step[1, 2] = "1"; step[2, 1] = "2"; step[2, 2] = "1";
-                ct[1, 1] = "127.0.0.130"; ct[1, 2] = "40001";
-                ct[2, 1] = "127.0.0.131"; ct[2, 2] = "40001"; ct[2, 3] = "02-00-00-03-01-32";
+                // controller rows 2 and 3, row 1 left empty
+                step[1, 1] = "2"; step[1, 2] = "1"; step[2, 1] = "3"; step[2, 2] = "1";
+                ct[2, 1] = "127.0.0.130"; ct[2, 2] = "40001";
+                ct[3, 1] = "127.0.0.131"; ct[3, 2] = "40001"; ct[3, 3] = "02-00-00-03-01-32";
             });
             // no message (1401) to answer
             app.Answer(() => btnMove.Checked = true);
             Assert.True(app.Ui(() => btnMove.Checked));
-            Assert.Equal("127.0.0.132", app.Ui(() => ct[2, 1]));
+            Assert.Equal(new[] { "127.0.0.130", "127.0.0.132" }, app.Ui(() => new[] { ct[2, 1], ct[3, 1] }));
         }
 
         [Fact]
