@@ -282,6 +282,24 @@ namespace AlreNix.Tests
         }
 
         [Fact]
+        public void RunModeFindsAControllerMovedToAnotherAddressByItsMac()
+        {
+            Dev("127.0.0.130", "02-00-00-03-01-30");
+            Dev("127.0.0.132", "02-00-00-03-01-32");
+            app.Ui(() =>
+            {
+                // controller rows 2 and 3, row 1 left empty
+                step[1, 1] = "2"; step[1, 2] = "1"; step[2, 1] = "3"; step[2, 2] = "1";
+                ct[2, 1] = "127.0.0.130"; ct[2, 2] = "40001";
+                ct[3, 1] = "127.0.0.131"; ct[3, 2] = "40001"; ct[3, 3] = "02-00-00-03-01-32";
+            });
+            // no message (1401) to answer
+            app.Answer(() => btnMove.Checked = true);
+            Assert.True(app.Ui(() => btnMove.Checked));
+            Assert.Equal(new[] { "127.0.0.130", "127.0.0.132" }, app.Ui(() => new[] { ct[2, 1], ct[3, 1] }));
+        }
+
+        [Fact]
         public void LostControllerRaisesTheAlarmAndLamp4ThenReconnectsAndTheRunGoesOn()
         {
             var d = Line();
