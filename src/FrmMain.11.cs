@@ -460,12 +460,9 @@ namespace AlreNix
                     ns = tcpSocket.GetStream();
                     ns.ReadTimeout = 3000;
 
-                    ConnectIcon(Common.m_MonitorMove[nTcpIdx].SiONo, true);
-                    // Connect is set before SendData because SendData is passed this flag.
-                    Common.m_MonitorMove[nTcpIdx].Connect = true;
-
-                    var connIp = SendData(ns, "@R05\r\n", Common.m_MonitorMove[nTcpIdx].Connect
-                        , nTcpIdx);
+                    // Connect and the icon are set only after the unit is accepted and its
+                    // stream is in the slot, so SendData is passed true here.
+                    var connIp = SendData(ns, "@R05\r\n", true, nTcpIdx);
                     if (connIp != "")
                     {
 
@@ -548,7 +545,7 @@ namespace AlreNix
             // Returns true only when the unit reports a hardware address equal to the one stored
             // for its row. An empty reply also clears Connect, but a different address does not.
             bool bRet = false;
-            string macRead = MacSend(nTcpIdx, ns, Common.m_MonitorMove[nTcpIdx].Connect, true);
+            string macRead = MacSend(nTcpIdx, ns, true, true);
             if (macRead != "")
             {
                 //MACが違う
