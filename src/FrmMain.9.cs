@@ -717,10 +717,16 @@ namespace AlreNix
             string text = "";
             for (int i = rg.r1; i <= rg.r2; i++)
             {
+                // Hidden columns are left out, so the clipboard holds what the grid shows.
+                List<string> cells = new List<string>();
                 for (int j = rg.c1; j <= rg.c2; j++)
                 {
-                    text += CommonData.GridValueGet(grid[i, j]) + (j < rg.c2 ? "\t" : "\r\n");
+                    if (grid.Cols[j].Visible)
+                    {
+                        cells.Add(CommonData.GridValueGet(grid[i, j]));
+                    }
                 }
+                text += string.Join("\t", cells) + "\r\n";
             }
             Clipboard.SetText(text);
         }

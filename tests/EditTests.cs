@@ -102,6 +102,11 @@ namespace AlreNix.Tests
                 step.Select(2, 2, 1, 1);
                 App.Run(app.Main, "ItemCopy_Click", null, null);
                 Assert.Equal("1\t3\r\n2\t\r\n", Clipboard.GetText());
+                // the Count column (5) is hidden with the default ONCOUNTMODE=0
+                step[1, 4] = "5"; step[1, 5] = "9"; step[1, 6] = "note";
+                step.Select(1, 4, 1, 6);
+                App.Run(app.Main, "ItemCopy_Click", null, null);
+                Assert.Equal("5\tnote\r\n", Clipboard.GetText());
                 ct[1, 1] = "127.0.0.2"; ct[1, 2] = "40001";
                 ct.Select(1, 1, 1, 2);
                 App.Run(app.Main, "ItemCopy_Click_1", null, null);
