@@ -513,6 +513,7 @@ namespace AlreNix
                 // is false unless a reply came before the error.
                 Common.frmOUTPUT.LogOut("PingTest() " + LanguageNo(1131) + " " + ip + "：" + ex.Message, Common.MessageType.Error);
             }
+            Ping.Dispose();
 
             return test;
 

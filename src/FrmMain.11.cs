@@ -298,12 +298,12 @@ namespace AlreNix
 
             if (!Common.m_bConnect) { return bRet; }
 
-            for (int i = 0; i < arpClamp.Count; i++)
+            for (int i = 0; i < arpClamp.Count && !bRet; i++)
             {
                 string macSearch = MACMake(arpClamp[i].nMacAdress);
 
                 // Only scan entries whose hardware address equals the one stored in column Fixed+2
-                // of this unit's row are tried. All entries are checked, not just the first match.
+                // of this unit's row are tried, until one of them connects.
                 if ((macSearch == CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[nTcpIdx].SiONo, CtGrid.Cols.Fixed + 2])))
                 {
 
@@ -357,17 +357,17 @@ namespace AlreNix
                                         // the address check passes, and ServerReset connects to
                                         // that column.
                                         CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[nTcpIdx].SiONo, CtGrid.Cols.Fixed + 0] = arpClamp[i].nIpAdress;
-                                        ConnectIcon(Common.m_MonitorMove[nTcpIdx].SiONo, true);
                                         Common.m_arrStream[nTcpIdx] = ns;
                                         Common.m_arrTcp[nTcpIdx] = tcpSocket;
 
                                         int nStatus = -1;
 
-                                        // Connect becomes true only when RV reports success. The
-                                        // stream and client are already stored in the slot before
-                                        // RV is called.
+                                        // Connect and the icon are set only when RV reports
+                                        // success. The stream and client are already stored in the
+                                        // slot before RV is called.
                                         if (RV(ns, nTcpIdx, out nStatus))
                                         {
+                                            ConnectIcon(Common.m_MonitorMove[nTcpIdx].SiONo, true);
                                             Common.m_MonitorMove[nTcpIdx].Connect = true;
                                             bRet = true;
 

@@ -27,8 +27,8 @@ namespace AlreNix
         /// <param name="e"></param>
         private void btnMove_CheckedChanged(object sender, EventArgs e)
         {
-            // nCheck counts finished connection tasks. The tasks increment it without
-            // synchronization while this thread spins on it below.
+            // nCheck counts finished connection tasks. The tasks increment it with Interlocked
+            // while this thread spins on it below.
             FrmMessage frmMessage = new FrmMessage();
             nCheck = 0;
             try
@@ -173,14 +173,14 @@ namespace AlreNix
                                 {
                                     tcpClient.Close();
                                     tcpClient = null;
-                                    nCheck++;
+                                    Interlocked.Increment(ref nCheck);
                                     Console.WriteLine(nnn.ToString() + ":" + nCheck);
 
                                 }
                             }
                             else
                             {
-                                nCheck++;
+                                Interlocked.Increment(ref nCheck);
                                 if (MacOK(CtData[nnn].MAC))
                                 {
                                     MacList[nnn] = CtData[nnn].MAC;
@@ -336,7 +336,7 @@ namespace AlreNix
                                                             if(treu != "")
                                                             {
                                                                 CtData[ctt].MAC = treu;
-                                                                CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 2] = treu;
+                                                                this.BeginInvoke((MethodInvoker)(() => CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 2] = treu));
                                                                 bRes = true;
                                                             }
                                                         }
@@ -363,15 +363,19 @@ namespace AlreNix
                                     if (tcpClient != null)
                                     {
                                         // Version and model name go to the grid only when the
-                                        // device answered with an address.
+                                        // device answered with an address. The grid is changed on
+                                        // the UI thread (posted: that thread waits for these tasks).
                                         Common.ControllerClass tmpController = ConnectCheck(tcpClient, ns, true);
                                         if (tmpController.MAC != "-")
                                         {
-                                            CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 3] = tmpController.ControllerVer;
-                                            CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 4] = tmpController.ControllerName;
+                                            this.BeginInvoke((MethodInvoker)(() =>
+                                            {
+                                                CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 3] = tmpController.ControllerVer;
+                                                CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 4] = tmpController.ControllerName;
+                                            }));
                                         }
                                     }
-                                    ConnectIcon(CtData[ctt].SiONo, bRes);
+                                    this.BeginInvoke((MethodInvoker)(() => ConnectIcon(CtData[ctt].SiONo, bRes)));
 
                                     Common.ConnectData tmpData = new Common.ConnectData();
                                     tmpData.Connect = bRes;
@@ -387,7 +391,7 @@ namespace AlreNix
                                         // the message below.
                                         if(!CheckRun(ns, ctt, out nRevSig))
                                         {
-                                            ConnectIcon(CtData[ctt].SiONo, false);
+                                            this.BeginInvoke((MethodInvoker)(() => ConnectIcon(CtData[ctt].SiONo, false)));
                                             Common.m_MonitorMove[ctt].Connect = false;
                                         }
                                         else
@@ -395,15 +399,15 @@ namespace AlreNix
                                             if(nRevSig < 0)
                                             {
                                                 Common.m_MonitorMove[ctt].Connect = false;
-                                                ConnectIcon_Run(CtData[ctt].SiONo);
-                                                RunMeg.Add(CtData[ctt].IP);
+                                                this.BeginInvoke((MethodInvoker)(() => ConnectIcon_Run(CtData[ctt].SiONo)));
+                                                lock (RunMeg) { RunMeg.Add(CtData[ctt].IP); }
                                             }
                                         }
                                        
                                     }
                                     Common.m_arrTcp[ctt] = tcpClient;
                                     Common.m_arrStream[ctt] = ns;
-                                    nCheck++;
+                                    Interlocked.Increment(ref nCheck);
                                 }
                                 catch (Exception ex)
                                 {
@@ -414,14 +418,14 @@ namespace AlreNix
                         }
                         sw.Restart(); // タイマー開始 
 
-                        // This wait exits the whole handler when it times out, and the controllers
-                        // that did connect stay in m_arrTcp. The failure check below instead
-                        // resets all connections first.
+                        // This wait exits the whole handler when it times out, and like the failure
+                        // check below it first closes the controllers that did connect.
                         while (nCheck < CtData.Count)
                         {
                             if (3000 * CtData.Count < sw.ElapsedMilliseconds)
                             {
                                 MessageBox.Show(LanguageNo(1401));
+                                TcpIpReset();
                                 btnMove.Checked = false;
                                 return;
                             }
@@ -433,9 +437,8 @@ namespace AlreNix
                         // button is unchecked.
                         for (int i = 0; i < Enumerable.Count(Common.m_MonitorMove); i++)
                         {
-                            // If the wait above ended before a task stored its entry, that slot is
-                            // still null. Reading Connect from it throws, and the catch below
-                            // reports the exception.
+                            // A slot that is still null throws here; the catch below reports the
+                            // exception, closes the connections and leaves run mode.
                             if (!Common.m_MonitorMove[i].Connect)
                             {
                                 if (0 < RunMeg.Count)
@@ -467,6 +470,9 @@ namespace AlreNix
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+                        TcpIpReset();
+                        btnMove.Checked = false;
+                        return;
                     }
 
                     Common.m_bConnect = true;
@@ -727,11 +733,10 @@ namespace AlreNix
                                 break;
                             }
                             nRetry++;
-                        } while (rtnValue == "" && nRetry >= Common.ETHRER_RETRY_RECV_COUNT);
-                        // After one pass nRetry is 1, so this branch runs only when
-                        // ETHRER_RETRY_RECV_COUNT is 1 or less. It then flags the controller as
-                        // disconnected even if a reply arrived.
-                        if (nRetry >= Common.ETHRER_RETRY_RECV_COUNT)
+                        } while (rtnValue == "" && nRetry < Common.ETHRER_RETRY_RECV_COUNT);
+                        // ETHRER_RETRY_RECV_COUNT passes without a reply flag the controller as
+                        // disconnected.
+                        if (rtnValue == "" && nRetry >= Common.ETHRER_RETRY_RECV_COUNT)
                         {
                             ConnectIcon(Common.m_MonitorMove[nContNo].SiONo, false);
                             ConnectErr(nContNo);
@@ -929,9 +934,9 @@ namespace AlreNix
                                 break;
                             }
                             nRetry++;
-                        } while (rtnValue == "" && nRetry >= Common.ETHRER_RETRY_RECV_COUNT);
+                        } while (rtnValue == "" && nRetry < Common.ETHRER_RETRY_RECV_COUNT);
 
-                        if (nRetry >= Common.ETHRER_RETRY_RECV_COUNT)
+                        if (rtnValue == "" && nRetry >= Common.ETHRER_RETRY_RECV_COUNT)
                         {
                             ConnectIcon(Common.m_MonitorMove[nContNo].SiONo, false);
                             ConnectErr(nContNo);

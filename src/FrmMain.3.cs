@@ -211,7 +211,7 @@ namespace AlreNix
                             }
 
                             nTemp++;
-                        } while (p_strRtn == "" && nTemp >= Common.ETHRER_RETRY_RECV_COUNT);
+                        } while (p_strRtn == "" && nTemp < Common.ETHRER_RETRY_RECV_COUNT);
                     }
                     catch (IOException Re)
                     {
@@ -424,9 +424,10 @@ namespace AlreNix
 
                 for (int j = 0; j < ArpList.Count; j++)
                 {
-                    // Status 0 is a found controller written to the grid. Status 2 only records
-                    // the port that last worked. Status 1 is an address that did not answer.
-                    if (ArpList[j].nStatus == 0)
+                    // Status 0 is a found controller written to the grid while a free row is
+                    // left. Status 2 only records the port that last worked. Status 1 is an
+                    // address that did not answer.
+                    if (ArpList[j].nStatus == 0 && nAddStart < (nAddType != 2 ? CtGrid.Rows.Count : lstNoUse.Count))
                     {
                         int index = 0;
 
@@ -627,9 +628,9 @@ namespace AlreNix
                 if (CommonData.GridValueGet(CtGrid[tmp[nnn], CtGrid.Cols.Fixed]) != "")
                 {
                     try {
-                        // Each row is checked in its own task and writes its result straight into
-                        // the grid. nCheck is raised once on every path, so the wait below can
-                        // count finished rows.
+                        // Each row is checked in its own task, which posts its result to the grid on
+                        // the UI thread (shown once that thread stops waiting below). nCheck is
+                        // raised once on every path, so the wait below can count finished rows.
                         Task checkTask = new Task(() =>
                         {
                             if (PingSimple(CtGrid[tmp[nnn], CtGrid.Cols.Fixed].ToString(), Common.DEFAULT_TIMEOUT))
@@ -647,34 +648,46 @@ namespace AlreNix
                                         MacClass = ConnectCheck(tcp2, ns2, true);
                                         if (MacClass.MAC != "-")
                                         {
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = MacClass.MAC;
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = MacClass.ControllerVer;
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = MacClass.ControllerName;
-                                            ConnectIcon(tmp[nnn] - 1, true);
+                                            this.BeginInvoke((MethodInvoker)(() =>
+                                            {
+                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = MacClass.MAC;
+                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = MacClass.ControllerVer;
+                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = MacClass.ControllerName;
+                                                ConnectIcon(tmp[nnn] - 1, true);
+                                            }));
                                         }
                                         else
                                         {
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                            ConnectIcon(tmp[nnn] - 1, false);
+                                            this.BeginInvoke((MethodInvoker)(() =>
+                                            {
+                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                                ConnectIcon(tmp[nnn] - 1, false);
+                                            }));
                                         }
                                     }
                                     else
                                     {
-                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                        ConnectIcon((tmp[nnn]) - 1, false);
+                                        this.BeginInvoke((MethodInvoker)(() =>
+                                        {
+                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                            ConnectIcon((tmp[nnn]) - 1, false);
+                                        }));
                                     }
                                 }
                                 catch (Exception ex)
                                 {
                                     System.Console.WriteLine(ex.Message);
-                                    CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                    CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                    CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                    ConnectIcon((tmp[nnn]) - 1, false);
+                                    this.BeginInvoke((MethodInvoker)(() =>
+                                    {
+                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                        ConnectIcon((tmp[nnn]) - 1, false);
+                                    }));
                                 }
                                 finally
                                 {
@@ -682,15 +695,18 @@ namespace AlreNix
                                     tcp2 = null;
                                     // The increment sits in finally so that rows whose connect,
                                     // check or parse throws are still counted.
-                                    nCheck++;
+                                    System.Threading.Interlocked.Increment(ref nCheck);
                                 }
                                 return;
                             }
-                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                            ConnectIcon((tmp[nnn] - 1), false);
-                            nCheck++;
+                            this.BeginInvoke((MethodInvoker)(() =>
+                            {
+                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                ConnectIcon((tmp[nnn] - 1), false);
+                            }));
+                            System.Threading.Interlocked.Increment(ref nCheck);
                         });
                         checkTask.Start();
 
@@ -708,7 +724,7 @@ namespace AlreNix
                     ConnectIcon((tmp[i] - 1), false);
                     // Rows with no IP address are cleared and counted at once, without starting a
                     // task.
-                    nCheck++;
+                    System.Threading.Interlocked.Increment(ref nCheck);
                 }
             }
 

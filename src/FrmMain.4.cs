@@ -25,8 +25,8 @@ namespace AlreNix
                 try
                 {
                    
-                    // The connect is bounded by DEFAULT_TIMEOUT. A port that is not numeric throws
-                    // here and lands in the catch, which leaves the row as it was.
+                    // The connect is bounded by DEFAULT_TIMEOUT. A port that is not numeric or a
+                    // refused connection throws here and lands in the catch, which clears the row.
                     if (tcp.ConnectAsync(CtGrid[tmp[i], CtGrid.Cols.Fixed].ToString(), Int32.Parse(CtGrid[tmp[i], CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT))
                     {
                         //コントローラーチェック
@@ -65,6 +65,10 @@ namespace AlreNix
                 catch (Exception e)
                 {
                     System.Console.WriteLine(e.Message);
+                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 2] = "";
+                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 3] = "";
+                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 4] = "";
+                    ConnectIcon(tmp[i] - 1, false);
                 }
                 finally
                 {
@@ -342,7 +346,7 @@ namespace AlreNix
 
             // Closes every stream and client left from earlier connections, then drops the arrays.
             // Any later use of m_arrStream or m_arrTcp must reassign them first.
-            if (Common.m_arrStream.Count() > 0)
+            if (Common.m_arrStream != null && Common.m_arrStream.Count() > 0)
             {
                 for (Int32 intCont = 0; intCont < Common.m_arrStream.Count(); intCont++)
                 {
@@ -358,7 +362,7 @@ namespace AlreNix
                 Common.m_arrStream = null;
             }
 
-            if (Common.m_arrTcp.Count() > 0)
+            if (Common.m_arrTcp != null && Common.m_arrTcp.Count() > 0)
             {
                 for (Int32 intCont = 0; intCont < Common.m_arrTcp.Count(); intCont++)
                 {

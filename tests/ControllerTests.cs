@@ -139,6 +139,16 @@ namespace AlreNix.Tests
                 Rows("", "127.0.0.59");
                 app.Answer(() => app.Call("btnSearch_Click", null, null), Search(new List<CtrlController>(), macs), App.Press(DialogResult.No));
                 Assert.Equal(new object[] { "", "127.0.0.59", "127.0.0.50", "127.0.0.51" }, app.Ui(() => Enumerable.Range(1, 4).Select(r => CommonData.GridValueGet(ct[r, 1])).ToArray()));
+
+                // only row 1 free: the gap takes the first found, the rest are left out; nothing follows the last row
+                app.Call("DataReset");
+                int last = app.Ui(() => ct.Rows.Count - 1);
+                app.Ui(() => { for (int r = 2; r <= last; r++) ct[r, 7] = "used"; });
+                app.Answer(() => app.Call("btnSearch_Click", null, null), Search(new List<CtrlController>(), macs), App.Press(DialogResult.Yes));
+                Assert.Equal("127.0.0.50", app.Ui(() => CommonData.GridValueGet(ct[1, 1])));
+                app.Ui(() => { for (int c = 1; c < ct.Cols.Count; c++) ct[1, c] = ""; });
+                app.Answer(() => app.Call("btnSearch_Click", null, null), Search(new List<CtrlController>(), macs), App.Press(DialogResult.No));
+                Assert.Equal("", app.Ui(() => CommonData.GridValueGet(ct[1, 1])));
             }
         }
 
