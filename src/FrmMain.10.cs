@@ -600,13 +600,13 @@ namespace AlreNix
 
                     // フレックスグリッドに読み込み
                     C1.Win.C1FlexGrid.C1FlexGrid ver = new C1.Win.C1FlexGrid.C1FlexGrid();
-                    // The grids are loaded from the fixed workbook in the working directory, not
-                    // from the expanded file. Only ReadFile below uses the temporary copy.
-                    ver.LoadExcel("sss.xls", "STEP", FileFlags.IncludeFixedCells);
+                    // The grids are loaded from the expanded copy of the chosen workbook, which
+                    // ReadFile below reads too.
+                    ver.LoadExcel(XLSFile, "STEP", FileFlags.IncludeFixedCells);
 
                     // フレックスグリッドに読み込み
-                    StepGrid.LoadExcel("sss.xls", "STEP", FileFlags.IncludeFixedCells);
-                    CtGrid.LoadExcel("sss.xls", "Controller", FileFlags.IncludeFixedCells);
+                    StepGrid.LoadExcel(XLSFile, "STEP", FileFlags.IncludeFixedCells);
+                    CtGrid.LoadExcel(XLSFile, "Controller", FileFlags.IncludeFixedCells);
 
                     for (int i = StepGrid.Rows.Fixed; i < StepGrid.Rows.Count; i++)
                     {

@@ -30,7 +30,7 @@ namespace AlreNix
             {
                 if (!saveFile.FileName.EndsWith("xls"))
                 {
-                    saveFile.FileName += "xls";
+                    saveFile.FileName += ".xls";
                 }
 
                 C1.Win.C1FlexGrid.C1FlexGrid flVer = new C1.Win.C1FlexGrid.C1FlexGrid();

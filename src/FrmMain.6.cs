@@ -137,8 +137,12 @@ namespace AlreNix
                         }
                         NetworkStream ns = Common.m_arrStream[j];
                         // All changed units are written before any reply is read, so the units
-                        // answer in parallel rather than one round trip at a time.
-                        SendData_Rev(ns, "@W03" + sbCommand.ToString() + "\r\n", true, j);
+                        // answer in parallel rather than one round trip at a time. A unit whose
+                        // send failed is not waited on.
+                        if (!SendData_Rev(ns, "@W03" + sbCommand.ToString() + "\r\n", true, j))
+                        {
+                            lnSioNo.Remove(j);
+                        }
                     }
                 }
             }
@@ -466,8 +470,11 @@ namespace AlreNix
                         && m_CommonData.lstOUT[5].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[5].Blinking_ON) + int.Parse(m_CommonData.lstOUT[5].Blinking_OFF))
                     {
                         m_CommonData.lstOUT[5].OnOffDisp = false;
-                        m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = true;
-                        m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = false;
+                        if (CommonData.GridValueGet(m_CommonData.lstOUT[5].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[5].OUTNo) != "")
+                        {
+                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = true;
+                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = false;
+                        }
 
 
                     }

@@ -605,8 +605,8 @@ namespace AlreNix
 							else if (strLine.StartsWith("Reset" + '\t'))
 							{
 								string[] strData = strLine.Split('\t');
-								//データが2つ以上存在
-								if (strData.Count() >= 2)
+								//データが4つ以上存在
+								if (strData.Count() >= 4)
 								{
 									m_CommonData.ParaData.Reset = int.Parse(strData[1]);
 									m_CommonData.ParaData.RESET_SiONo = strData[2];
@@ -617,8 +617,8 @@ namespace AlreNix
 							else if (strLine.StartsWith("Start" + '\t'))
 							{
 								string[] strData = strLine.Split('\t');
-								//データが2つ以上存在
-								if (strData.Count() >= 2)
+								//データが4つ以上存在
+								if (strData.Count() >= 4)
 								{
 									m_CommonData.ParaData.Start = int.Parse(strData[1]);
 									m_CommonData.ParaData.START_SiONo = strData[2];
@@ -657,8 +657,8 @@ namespace AlreNix
 						{
 							strLine = srALL.ReadLine();
 							string[] strData = strLine.Split('\t');
-							//データが6つ以上存在
-							if (strData.Count() >= 6)
+							//データが7つ以上存在
+							if (strData.Count() >= 7)
 							{
 								m_CommonData.lstOUT[i].SiONo = strData[0];
 								m_CommonData.lstOUT[i].OUTNo = strData[1];

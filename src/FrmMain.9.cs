@@ -180,7 +180,7 @@ namespace AlreNix
                 }
                 else
                 {
-                    str[5] = LanguageNo(1452); //"出力ON";
+                    str[5] = LanguageNo(1454); //"出力ON";
                 }
                 if (m_CommonData.ParaData.INMiss_Move == 0)
                 {
@@ -446,6 +446,9 @@ namespace AlreNix
                 MemoInputs = MemoInputCheck();
 
                 _Gs = new List<PrintDocumentGridRenderer>();
+                // nMemoNo is the index of the memo grid being printed and restarts at 0 on every
+                // run, as nStepNo does.
+                nMemoNo = 0;
 
                 // One memo grid per entry in MemoInputs. PrintPage uses the same indexes for the
                 // SiO number heading.
@@ -659,6 +662,8 @@ namespace AlreNix
             // nPagea is reset in BeginPrint and shown as nPagea + 1, so pages are numbered 1, 2, 3
             // across all sections.
             nPagea++;
+            font.Dispose();
+            brush.Dispose();
             
         }
 
@@ -699,6 +704,7 @@ namespace AlreNix
             // Opened modally, so the main window waits until the CSV settings are closed.
             FrmCSV fm = new FrmCSV();
             fm.ShowDialog();
+            fm.Dispose();
         }
 
         private void ItemCopy_Click(object sender, System.EventArgs e)

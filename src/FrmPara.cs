@@ -67,7 +67,7 @@ namespace AlreNix
             cmb8.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1451), Info = 0 });
             cmb8.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1452), Info = 1 });
             cmb9.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1453), Info = 0 });
-            cmb9.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1452), Info = 1 });
+            cmb9.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1454), Info = 1 });
             cmb10.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1455), Info = 0 });
             cmb10.Items.Add(new CtrlInfoDropDownItem { Text = FrmMain.LanguageNo(1456), Info = 1 });
             // cmbVisible reads these selectors' Info, so these calls must come before it.

@@ -723,7 +723,7 @@ namespace AlreNix
                                                         }
                                                         catch (System.Exception ex)
                                                         {
-                                                            Console.WriteLine(ex.Message);
+                                                            Common.frmOUTPUT.LogOut("STEP_Task " + ex.Message, Common.MessageType.Error);
                                                         }
 
 
@@ -927,7 +927,9 @@ namespace AlreNix
                             }
                             catch (System.Exception ex)
                             {
+                                // A run that failed is not logged or signalled as finished.
                                 Common.frmOUTPUT.LogOut("STEP_Task " + ex.Message, Common.MessageType.Error);
+                                EndAction = true;
                             }
 
                             if (Common.m_ResetFlg_Nukeru)

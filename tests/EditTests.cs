@@ -54,6 +54,7 @@ namespace AlreNix.Tests
             {
                 step[1, 1] = "1";                   // OUT No. missing
                 step[3, 1] = "1"; step[3, 2] = "2"; // row 2 left empty before it
+                step[4, 1] = "-1"; step[4, 2] = "2"; // no such controller
                 ct[1, 1] = "300.1.1.1"; ct[1, 2] = "40001";
             });
             bool ok = true;
@@ -65,11 +66,12 @@ namespace AlreNix.Tests
                 Assert.Same(FrmMain.NGStyle, App.StyleOf(step, 1, 2));
                 Assert.Same(FrmMain.NGStyle, App.StyleOf(step, 2, 1));
                 Assert.NotSame(FrmMain.NGStyle, App.StyleOf(step, 3, 1));
+                Assert.Same(FrmMain.NGStyle, App.StyleOf(step, 4, 1));
                 Assert.Same(FrmMain.NGStyle, App.StyleOf(ct, 1, 1));
                 Assert.NotNull(cmb.Items[0].Image);
                 Assert.Null(cmb.Items[1].Image);
 
-                step[1, 2] = "1"; step[2, 1] = "1"; step[2, 2] = "1";
+                step[1, 2] = "1"; step[2, 1] = "1"; step[2, 2] = "1"; step[4, 1] = "1";
                 ct[1, 1] = "127.0.0.2";
                 Assert.True((bool)App.Run(app.Main, "StepErrCheck"));
                 Assert.Null(cmb.Items[0].Image);

@@ -101,6 +101,18 @@ namespace AlreNix.Tests
             typeof(FrmMain).GetField("iotsFilePass", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(app.Main, file);
             app.Answer(() => app.Call("FrmMain_Shown", null, null), App.Press(DialogResult.OK));
             AssertProject();
+
+            // an output line of six fields (no comment) is passed over, the rest is read
+            string plain = Path.Combine(dir, "plain");
+            Assert.True((bool)app.Call("SaveFile", plain));
+            var lines = File.ReadAllLines(plain);
+            int first = System.Array.IndexOf(lines, "OUTPUT Data") + 2;
+            lines[first] = string.Join("\t", lines[first].Split('\t').Take(6));
+            File.WriteAllLines(plain, lines);
+            app.Ui(() => App.Run(app.Main, "CompressFile", plain, file));
+            app.Call("DataReset");
+            Assert.Equal(FrmMain.LanguageNo(1169), app.Answer(() => Drop(file), App.Press(DialogResult.OK)).Single());
+            AssertProject();
         }
 
         [Fact]
@@ -146,7 +158,7 @@ namespace AlreNix.Tests
         }
     
         [Fact]
-        public void SssXlsCheckBoxesSaveAndLoadTheGridsAndExcelReadUsesThem()
+        public void SssXlsCheckBoxesSaveAndLoadTheGridsAndExcelReadLoadsTheChosenWorkbook()
         {
             string cwd = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(dir);
@@ -163,14 +175,14 @@ namespace AlreNix.Tests
                     Assert.Equal("127.0.0.4", CommonData.GridValueGet(ct[1, 1]));
                 });
 
-                // Excel read: the chosen (compressed) project file plus the grids of sss.xls
-                string file = Path.Combine(dir, "p.iots");
-                FillProject();
-                app.Answer(() => app.Call("c1Command1_Save_Click", null, null), App.FileName(file), App.Press(DialogResult.OK));
+                // Excel read: the grids come from the chosen (compressed) workbook, not from sss.xls
+                string file = Path.Combine(dir, "packed.xls");
+                App.Run(app.Main, "CompressFile", Path.Combine(dir, "sss.xls"), file);
+                File.Delete(Path.Combine(dir, "sss.xls"));
                 app.Call("DataReset");
                 var said = app.Answer(() => app.Call("c1excelRead_Click", null, null), App.FileName(file), App.Press(DialogResult.OK));
                 Assert.Equal(FrmMain.LanguageNo(1169), said[1]);
-                AssertProject();
+                Assert.Equal(new[] { "3", "7", "127.0.0.4" }, app.Ui(() => new[] { step[1, 1], step[1, 2], ct[1, 1] }.Select(CommonData.GridValueGet)));
             }
             finally
             {

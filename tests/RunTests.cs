@@ -238,6 +238,21 @@ namespace AlreNix.Tests
         }
 
         [Fact]
+        public void ARunThatFailsIsNeitherLoggedNorSignalledAsFinished()
+        {
+            Line();
+            var log = App.Priv<ListView>(Common.frmOUTPUT, "lvLog");
+            Func<string[]> lines = () => app.Ui(() => log.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            // the start input chosen without its number, as a project file can hold it: each poll of a run fails
+            app.Ui(() => { log.Items.Clear(); Data.ParaData.Start = 1; Data.ParaData.START_SiONo = ""; Data.ParaData.START_INNo = ""; });
+            Run();
+            // the failed run starts again
+            Until(() => lines().Count(l => l.Contains("STEP_Task ")) >= 2);
+            Assert.DoesNotContain(lines(), l => l.Contains(FrmMain.LanguageNo(1499)));
+            Assert.True(app.Ui(() => btnSTART.Checked));
+        }
+
+        [Fact]
         public void DelayHoldsTheLampAndCountModeBlinksItCountTimes()
         {
             var d = Line();
@@ -319,6 +334,21 @@ namespace AlreNix.Tests
             Press(back, 2, 1);
             Press(d[0], 1, 2);
             Out(back, 2, true);
+        }
+
+        [Fact]
+        public void LostControllerWithADisplayOnlyBlinkingLamp4KeepsTheOtherLampsGoing()
+        {
+            var d = Line();
+            app.Ui(() => { var lamp4 = Data.lstOUT[5]; lamp4.SiONo = ""; lamp4.OUTNo = ""; lamp4.Blinking = true; lamp4.Blinking_ON = "1"; lamp4.Blinking_OFF = "100000"; });
+            Run();
+            Out(d[0], 12, true);
+            d[1].Dispose();
+            devices.Remove(d[1]);
+            Until(() => Data.lstOUT[5].ONOFF);
+            // Lamp1 blinks from now on: its output keeps being written while Lamp4 is in its off phase
+            app.Ui(() => { var lamp1 = Data.lstOUT[1]; lamp1.Blinking_ON = "100"; lamp1.Blinking_OFF = "100"; lamp1.Blinking = true; });
+            Out(d[0], 12, false);
         }
 
         [Fact]
