@@ -243,8 +243,8 @@ namespace AlreNix.Tests
             Line();
             var log = App.Priv<ListView>(Common.frmOUTPUT, "lvLog");
             Func<string[]> lines = () => app.Ui(() => log.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
-            // the start input chosen without its number, as a project file can hold it: each poll of a run fails
-            app.Ui(() => { log.Items.Clear(); Data.ParaData.Start = 1; Data.ParaData.START_SiONo = ""; Data.ParaData.START_INNo = ""; });
+            // the step condition input chosen without its number, as a project file can hold it: each poll of a run fails
+            app.Ui(() => { log.Items.Clear(); Data.ParaData.STEPCond = 1; Data.ParaData.STEPCond_SiONo = ""; Data.ParaData.STEPCond_INNo = ""; });
             Run();
             // the failed run starts again
             Until(() => lines().Count(l => l.Contains("STEP_Task ")) >= 2);
