@@ -23,25 +23,25 @@ namespace AlreNix
             this.c1Command1_New = new C1.Win.C1Command.C1Command();
             this.c1Command1_Open = new C1.Win.C1Command.C1Command();
             this.c1Command1_Save = new C1.Win.C1Command.C1Command();
-            this.c1Command4 = new C1.Win.C1Command.C1Command();
-            this.c1Command3 = new C1.Win.C1Command.C1Command();
+            this.c1excelSave = new C1.Win.C1Command.C1Command();
+            this.c1xlsRead = new C1.Win.C1Command.C1Command();
             this.c1excelRead = new C1.Win.C1Command.C1Command();
             this.c1Command1_Print = new C1.Win.C1Command.C1Command();
             this.c1Command1_End = new C1.Win.C1Command.C1Command();
-            this.c1Command2 = new C1.Win.C1Command.C1Command();
-            this.c1Command1 = new C1.Win.C1Command.C1Command();
+            this.c1Language = new C1.Win.C1Command.C1Command();
+            this.c1OtherTool = new C1.Win.C1Command.C1Command();
             this.c1CommandLinkFile = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkNew = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkOpen = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkSave = new C1.Win.C1Command.C1CommandLink();
-            this.c1CommandLink4 = new C1.Win.C1Command.C1CommandLink();
-            this.c1CommandLink3 = new C1.Win.C1Command.C1CommandLink();
+            this.c1CommandLinkExcelSave = new C1.Win.C1Command.C1CommandLink();
+            this.c1CommandLinkXlsRead = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkExcelRead = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkPrint = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkEnd = new C1.Win.C1Command.C1CommandLink();
-            this.c1CommandLink2 = new C1.Win.C1Command.C1CommandLink();
+            this.c1CommandLinkLanguage = new C1.Win.C1Command.C1CommandLink();
             this.c1CommandLinkHelp = new C1.Win.C1Command.C1CommandLink();
-            this.c1CommandLink1 = new C1.Win.C1Command.C1CommandLink();
+            this.c1CommandLinkOtherTool = new C1.Win.C1Command.C1CommandLink();
             this.cmbModel = new AlreNix.CtrlInfoSel();
             this.StepGrid = new C1.Win.C1FlexGrid.C1FlexGrid();
             this.CtGrid = new C1.Win.C1FlexGrid.C1FlexGrid();
@@ -74,8 +74,8 @@ namespace AlreNix
             this.picPlay_On = new System.Windows.Forms.PictureBox();
             this.picRun = new System.Windows.Forms.PictureBox();
             this.picStop = new System.Windows.Forms.PictureBox();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.checkBox2 = new System.Windows.Forms.CheckBox();
+            this.chkSssSave = new System.Windows.Forms.CheckBox();
+            this.chkSssLoad = new System.Windows.Forms.CheckBox();
             this.toolMemo = new System.Windows.Forms.ToolTip(this.components);
             this.toolCSV = new System.Windows.Forms.ToolTip(this.components);
             this.toolOUTPUT = new System.Windows.Forms.ToolTip(this.components);
@@ -84,7 +84,7 @@ namespace AlreNix
             this.toolAll = new System.Windows.Forms.ToolTip(this.components);
             this.toolSearch = new System.Windows.Forms.ToolTip(this.components);
             this.toolModel = new System.Windows.Forms.ToolTip(this.components);
-            this.printDocument2 = new System.Drawing.Printing.PrintDocument();
+            this.printDocument = new System.Drawing.Printing.PrintDocument();
             ((System.ComponentModel.ISupportInitialize)(this.cmbModel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.StepGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.CtGrid)).BeginInit();
@@ -108,20 +108,20 @@ namespace AlreNix
             this.c1CommandHolder1.Commands.Add(this.c1Command1_New);
             this.c1CommandHolder1.Commands.Add(this.c1Command1_Open);
             this.c1CommandHolder1.Commands.Add(this.c1Command1_Save);
-            this.c1CommandHolder1.Commands.Add(this.c1Command4);
-            this.c1CommandHolder1.Commands.Add(this.c1Command3);
+            this.c1CommandHolder1.Commands.Add(this.c1excelSave);
+            this.c1CommandHolder1.Commands.Add(this.c1xlsRead);
             this.c1CommandHolder1.Commands.Add(this.c1excelRead);
             this.c1CommandHolder1.Commands.Add(this.c1Command1_Print);
             this.c1CommandHolder1.Commands.Add(this.c1Command1_End);
-            this.c1CommandHolder1.Commands.Add(this.c1Command2);
-            this.c1CommandHolder1.Commands.Add(this.c1Command1);
+            this.c1CommandHolder1.Commands.Add(this.c1Language);
+            this.c1CommandHolder1.Commands.Add(this.c1OtherTool);
             this.c1CommandHolder1.Owner = this;
             // 
             // c1MainMenu1
             // 
             this.c1MainMenu1.CommandLinks.AddRange(new C1.Win.C1Command.C1CommandLink[] {
             this.c1CommandLinkFile,
-            this.c1CommandLink2,
+            this.c1CommandLinkLanguage,
             this.c1CommandLinkHelp});
             this.c1MainMenu1.Dock = System.Windows.Forms.DockStyle.Top;
             this.c1MainMenu1.Name = "c1MainMenu1";
@@ -132,8 +132,8 @@ namespace AlreNix
             this.c1CommandLinkNew,
             this.c1CommandLinkOpen,
             this.c1CommandLinkSave,
-            this.c1CommandLink4,
-            this.c1CommandLink3,
+            this.c1CommandLinkExcelSave,
+            this.c1CommandLinkXlsRead,
             this.c1CommandLinkExcelRead,
             this.c1CommandLinkPrint,
             this.c1CommandLinkEnd});
@@ -143,7 +143,7 @@ namespace AlreNix
             // cmdHelp
             // 
             this.cmdHelp.CommandLinks.AddRange(new C1.Win.C1Command.C1CommandLink[] {
-            this.c1CommandLink1});
+            this.c1CommandLinkOtherTool});
             this.cmdHelp.Name = "cmdHelp";
             this.cmdHelp.Text = "ヘルプ";
             // 
@@ -165,17 +165,17 @@ namespace AlreNix
             this.c1Command1_Save.Text = "保存";
             this.c1Command1_Save.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Command1_Save_Click);
             // 
-            // c1Command4
+            // c1excelSave
             // 
-            this.c1Command4.Name = "c1Command4";
-            this.c1Command4.Text = "Excel保存";
-            this.c1Command4.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Command4_Click);
+            this.c1excelSave.Name = "c1excelSave";
+            this.c1excelSave.Text = "Excel保存";
+            this.c1excelSave.Click += new C1.Win.C1Command.ClickEventHandler(this.c1excelSave_Click);
             // 
-            // c1Command3
+            // c1xlsRead
             // 
-            this.c1Command3.Name = "c1Command3";
-            this.c1Command3.Text = "Excel読込";
-            this.c1Command3.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Command3_Click);
+            this.c1xlsRead.Name = "c1xlsRead";
+            this.c1xlsRead.Text = "Excel読込";
+            this.c1xlsRead.Click += new C1.Win.C1Command.ClickEventHandler(this.c1xlsRead_Click);
             // 
             // c1excelRead
             // 
@@ -195,17 +195,17 @@ namespace AlreNix
             this.c1Command1_End.Text = "終了";
             this.c1Command1_End.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Command1_End_Click);
             // 
-            // c1Command2
+            // c1Language
             // 
-            this.c1Command2.Name = "c1Command2";
-            this.c1Command2.Text = "言語";
-            this.c1Command2.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Command2_Click);
+            this.c1Language.Name = "c1Language";
+            this.c1Language.Text = "言語";
+            this.c1Language.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Language_Click);
             // 
-            // c1Command1
+            // c1OtherTool
             // 
-            this.c1Command1.Name = "c1Command1";
-            this.c1Command1.Text = "他ツール起動";
-            this.c1Command1.Click += new C1.Win.C1Command.ClickEventHandler(this.c1Command1_Click);
+            this.c1OtherTool.Name = "c1OtherTool";
+            this.c1OtherTool.Text = "他ツール起動";
+            this.c1OtherTool.Click += new C1.Win.C1Command.ClickEventHandler(this.c1OtherTool_Click);
             // 
             // command links
             // 
@@ -213,17 +213,17 @@ namespace AlreNix
             this.c1CommandLinkNew.Command = this.c1Command1_New;
             this.c1CommandLinkOpen.Command = this.c1Command1_Open;
             this.c1CommandLinkSave.Command = this.c1Command1_Save;
-            this.c1CommandLink4.Command = this.c1Command4;
-            this.c1CommandLink4.Delimiter = true;
-            this.c1CommandLink3.Command = this.c1Command3;
+            this.c1CommandLinkExcelSave.Command = this.c1excelSave;
+            this.c1CommandLinkExcelSave.Delimiter = true;
+            this.c1CommandLinkXlsRead.Command = this.c1xlsRead;
             this.c1CommandLinkExcelRead.Command = this.c1excelRead;
             this.c1CommandLinkPrint.Command = this.c1Command1_Print;
             this.c1CommandLinkPrint.Delimiter = true;
             this.c1CommandLinkEnd.Command = this.c1Command1_End;
             this.c1CommandLinkEnd.Delimiter = true;
-            this.c1CommandLink2.Command = this.c1Command2;
+            this.c1CommandLinkLanguage.Command = this.c1Language;
             this.c1CommandLinkHelp.Command = this.cmdHelp;
-            this.c1CommandLink1.Command = this.c1Command1;
+            this.c1CommandLinkOtherTool.Command = this.c1OtherTool;
             // 
             // cmbModel
             // 
@@ -285,7 +285,7 @@ namespace AlreNix
             this.contextMenuCt.Name = "contextMenuCt";
             this.ItemCopyCt.Name = "ItemCopyCt";
             this.ItemCopyCt.Text = "Copy";
-            this.ItemCopyCt.Click += new System.EventHandler(this.ItemCopy_Click_1);
+            this.ItemCopyCt.Click += new System.EventHandler(this.ItemCopyCt_Click);
             // 
             // btnSTEPClear
             // 
@@ -555,30 +555,30 @@ namespace AlreNix
             this.picStop.TabStop = false;
             this.picStop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picStop_MouseDown);
             // 
-            // checkBox1
+            // chkSssSave
             // 
-            this.checkBox1.AutoSize = true;
-            this.checkBox1.Location = new System.Drawing.Point(730, 610);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.TabIndex = 17;
-            this.checkBox1.Text = "sss.xls 保存";
-            this.checkBox1.UseVisualStyleBackColor = true;
-            this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkSssSave.AutoSize = true;
+            this.chkSssSave.Location = new System.Drawing.Point(730, 610);
+            this.chkSssSave.Name = "chkSssSave";
+            this.chkSssSave.TabIndex = 17;
+            this.chkSssSave.Text = "sss.xls 保存";
+            this.chkSssSave.UseVisualStyleBackColor = true;
+            this.chkSssSave.CheckedChanged += new System.EventHandler(this.chkSssSave_CheckedChanged);
             // 
-            // checkBox2
+            // chkSssLoad
             // 
-            this.checkBox2.AutoSize = true;
-            this.checkBox2.Location = new System.Drawing.Point(880, 610);
-            this.checkBox2.Name = "checkBox2";
-            this.checkBox2.TabIndex = 18;
-            this.checkBox2.Text = "sss.xls 読込";
-            this.checkBox2.UseVisualStyleBackColor = true;
-            this.checkBox2.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+            this.chkSssLoad.AutoSize = true;
+            this.chkSssLoad.Location = new System.Drawing.Point(880, 610);
+            this.chkSssLoad.Name = "chkSssLoad";
+            this.chkSssLoad.TabIndex = 18;
+            this.chkSssLoad.Text = "sss.xls 読込";
+            this.chkSssLoad.UseVisualStyleBackColor = true;
+            this.chkSssLoad.CheckedChanged += new System.EventHandler(this.chkSssLoad_CheckedChanged);
             // 
-            // printDocument2
+            // printDocument
             // 
-            this.printDocument2.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDocument1_BeginPrint);
-            this.printDocument2.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument2_PrintPage);
+            this.printDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDocument_BeginPrint);
+            this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDocument_PrintPage);
             // 
             // FrmMain
             // 
@@ -605,8 +605,8 @@ namespace AlreNix
             this.Controls.Add(this.btnModelSetting);
             this.Controls.Add(this.btnCtClear);
             this.Controls.Add(this.btnSTEPClear);
-            this.Controls.Add(this.checkBox2);
-            this.Controls.Add(this.checkBox1);
+            this.Controls.Add(this.chkSssLoad);
+            this.Controls.Add(this.chkSssSave);
             this.Controls.Add(this.CtGrid);
             this.Controls.Add(this.StepGrid);
             this.Controls.Add(this.cmbModel);
@@ -645,25 +645,25 @@ namespace AlreNix
         private C1.Win.C1Command.C1Command c1Command1_New;
         private C1.Win.C1Command.C1Command c1Command1_Open;
         private C1.Win.C1Command.C1Command c1Command1_Save;
-        private C1.Win.C1Command.C1Command c1Command4;
-        private C1.Win.C1Command.C1Command c1Command3;
+        private C1.Win.C1Command.C1Command c1excelSave;
+        private C1.Win.C1Command.C1Command c1xlsRead;
         private C1.Win.C1Command.C1Command c1excelRead;
         private C1.Win.C1Command.C1Command c1Command1_Print;
         private C1.Win.C1Command.C1Command c1Command1_End;
-        private C1.Win.C1Command.C1Command c1Command2;
-        private C1.Win.C1Command.C1Command c1Command1;
+        private C1.Win.C1Command.C1Command c1Language;
+        private C1.Win.C1Command.C1Command c1OtherTool;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkFile;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkNew;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkOpen;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkSave;
-        private C1.Win.C1Command.C1CommandLink c1CommandLink4;
-        private C1.Win.C1Command.C1CommandLink c1CommandLink3;
+        private C1.Win.C1Command.C1CommandLink c1CommandLinkExcelSave;
+        private C1.Win.C1Command.C1CommandLink c1CommandLinkXlsRead;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkExcelRead;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkPrint;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkEnd;
-        private C1.Win.C1Command.C1CommandLink c1CommandLink2;
+        private C1.Win.C1Command.C1CommandLink c1CommandLinkLanguage;
         private C1.Win.C1Command.C1CommandLink c1CommandLinkHelp;
-        private C1.Win.C1Command.C1CommandLink c1CommandLink1;
+        private C1.Win.C1Command.C1CommandLink c1CommandLinkOtherTool;
         private CtrlInfoSel cmbModel;
         private C1.Win.C1FlexGrid.C1FlexGrid StepGrid;
         private C1.Win.C1FlexGrid.C1FlexGrid CtGrid;
@@ -696,8 +696,8 @@ namespace AlreNix
         private System.Windows.Forms.PictureBox picPlay_On;
         private System.Windows.Forms.PictureBox picRun;
         private System.Windows.Forms.PictureBox picStop;
-        private System.Windows.Forms.CheckBox checkBox1;
-        private System.Windows.Forms.CheckBox checkBox2;
+        private System.Windows.Forms.CheckBox chkSssSave;
+        private System.Windows.Forms.CheckBox chkSssLoad;
         private System.Windows.Forms.ToolTip toolMemo;
         private System.Windows.Forms.ToolTip toolCSV;
         private System.Windows.Forms.ToolTip toolOUTPUT;
@@ -706,6 +706,6 @@ namespace AlreNix
         private System.Windows.Forms.ToolTip toolAll;
         private System.Windows.Forms.ToolTip toolSearch;
         private System.Windows.Forms.ToolTip toolModel;
-        private System.Drawing.Printing.PrintDocument printDocument2;
+        private System.Drawing.Printing.PrintDocument printDocument;
     }
 }

@@ -16,7 +16,7 @@ namespace AlreNix
     {
         #region 設定保存
 
-        private void c1Command4_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
+        private void c1excelSave_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
         {
             DateTime dt = System.DateTime.Now;
 

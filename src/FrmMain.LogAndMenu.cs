@@ -531,7 +531,7 @@ namespace AlreNix
                 StepGrid[e.Row, e.Col] = StepGrid[e.Row, e.Col].ToString().Replace("\r\n", "");
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkSssSave_CheckedChanged(object sender, EventArgs e)
         {
             C1.Win.C1FlexGrid.C1FlexGrid ver = new C1.Win.C1FlexGrid.C1FlexGrid();
             // フレックスグリッドにデータ作成
@@ -545,7 +545,7 @@ namespace AlreNix
             model.flex.SaveExcel("sss.xls", "Model", FileFlags.IncludeFixedCells);
         }
 
-        private void checkBox2_CheckedChanged(object sender, EventArgs e)
+        private void chkSssLoad_CheckedChanged(object sender, EventArgs e)
         {
             // Excelファイルから読み込み
             StepGrid.LoadExcel("sss.xls", "STEP", FileFlags.IncludeFixedCells);
@@ -652,7 +652,7 @@ namespace AlreNix
 
         }
 
-        private void c1Command2_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
+        private void c1Language_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
         {
             string LanguageName = frmLanguage.ShowMiniForm();
             if (LanguageName != "")
@@ -697,13 +697,13 @@ namespace AlreNix
             cmdFile.Text = LanguageNo(0);
             c1CommandLinkOpen.Text = LanguageNo(2);
             c1CommandLinkSave.Text = LanguageNo(4);
-            c1CommandLink1.Text = LanguageNo(1524);
-            c1CommandLink4.Text = LanguageNo(1525);
+            c1CommandLinkOtherTool.Text = LanguageNo(1524);
+            c1CommandLinkExcelSave.Text = LanguageNo(1525);
             c1CommandLinkPrint.Text = LanguageNo(1473);
             
             c1CommandLinkEnd.Text = LanguageNo(1328);
-            c1CommandLink2.Text = LanguageNo(6);
-            c1CommandLink3.Text = LanguageNo(1260);
+            c1CommandLinkLanguage.Text = LanguageNo(6);
+            c1CommandLinkXlsRead.Text = LanguageNo(1260);
             c1CommandLinkHelp.Text = LanguageNo(1526);
 
             //ボタンのマウスガイダンス
@@ -719,7 +719,7 @@ namespace AlreNix
 
         }
 
-        private void c1Command1_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
+        private void c1OtherTool_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
         {
             // Starts the first file in the program folder whose name matches the pattern. Which
             // file is first when several match depends on the order the file system returns them.
@@ -746,7 +746,7 @@ namespace AlreNix
 
         }
 
-        private void c1Command3_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
+        private void c1xlsRead_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
         {
             // ロードダイアログを起動
             OpenFileDialog ofd = new OpenFileDialog();

@@ -17,7 +17,7 @@ namespace AlreNix
         /// PrintPage later walks these in order. Every renderer used by PrintPage must be created
         /// here for its flag.
         /// </summary>
-        private void printDocument1_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
+        private void printDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             //印刷ページ番号を連番で表示したい。
             nPagea = 0;
@@ -468,11 +468,11 @@ namespace AlreNix
         /// (steps, counters, models, parameters, output, CSV, memo), then checks PrintEnd to decide
         /// whether another page follows.
         /// </summary>
-        private void printDocument2_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        private void printDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
             // Mono の印刷 Graphics (libgdiplus) は図形を 1/100 インチで置くが、DrawString は位置をポイントのまま置く
             // (プラットフォームの違い)。ポイント単位で 0.72 倍にし、文字も図形も 1/100 インチで置く。
-            if ((Type.GetType("Mono.Runtime") != null) && (printDocument2.PrintController.IsPreview == false))
+            if ((Type.GetType("Mono.Runtime") != null) && (printDocument.PrintController.IsPreview == false))
             {
                 e.Graphics.PageUnit = GraphicsUnit.Point;
                 e.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
@@ -712,7 +712,7 @@ namespace AlreNix
             CopyMethod(StepGrid);
         }
 
-        private void ItemCopy_Click_1(object sender, System.EventArgs e)
+        private void ItemCopyCt_Click(object sender, System.EventArgs e)
         {
             CopyMethod(CtGrid);
         }

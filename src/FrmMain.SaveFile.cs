@@ -490,7 +490,7 @@ namespace AlreNix
         }
 
         //--------------------------------------
-        // printDocument2
+        // printDocument
         //--------------------------------------
         private void c1Command1_Print_Click(object sender, ClickEventArgs e)
         {
@@ -572,7 +572,7 @@ namespace AlreNix
                 }
 
                 PrintDialog pd = new PrintDialog();
-                pd.Document = printDocument2;
+                pd.Document = printDocument;
                 
                 if (pd.ShowDialog() == DialogResult.OK)
                 {
@@ -585,7 +585,7 @@ namespace AlreNix
                         // An unsaved document gets a timestamp as its print job name.
                         pd.Document.DocumentName = DateTime.Now.ToString("yyyyMMddHHmmss");
                     }
-                    printDocument2.Print();
+                    printDocument.Print();
                 }
             }
         }

@@ -111,7 +111,7 @@ namespace AlreNix.Tests
                 Assert.Equal("5\tnote\r\n", Clipboard.GetText());
                 ct[1, 1] = "127.0.0.2"; ct[1, 2] = "40001";
                 ct.Select(1, 1, 1, 2);
-                App.Run(app.Main, "ItemCopy_Click_1", null, null);
+                App.Run(app.Main, "ItemCopyCt_Click", null, null);
                 Assert.Equal("127.0.0.2\t40001\r\n", Clipboard.GetText());
             });
         }
@@ -248,7 +248,7 @@ namespace AlreNix.Tests
             string japanese = Common.Now_Language.GetTitle;
             try
             {
-                app.Answer(() => app.Call("c1Command2_Click", null, null), dialog =>
+                app.Answer(() => app.Call("c1Language_Click", null, null), dialog =>
                 {
                     App.Priv<ListBox>(dialog, "lstLanguage").SelectedItem = english;
                     return DialogResult.OK;
@@ -262,12 +262,12 @@ namespace AlreNix.Tests
                     Assert.NotEqual(Common.LangageList.First(l => l.GetTitle == japanese).GetText(13), app.Field<CheckBox>("btnMove").Text);
                 });
                 // Cancel keeps the language
-                app.Answer(() => app.Call("c1Command2_Click", null, null), App.Press(DialogResult.Cancel));
+                app.Answer(() => app.Call("c1Language_Click", null, null), App.Press(DialogResult.Cancel));
                 Assert.Equal(english, Common.Config.Language);
             }
             finally
             {
-                app.Answer(() => app.Call("c1Command2_Click", null, null), dialog =>
+                app.Answer(() => app.Call("c1Language_Click", null, null), dialog =>
                 {
                     App.Priv<ListBox>(dialog, "lstLanguage").SelectedItem = japanese;
                     return DialogResult.OK;
@@ -278,7 +278,7 @@ namespace AlreNix.Tests
         [Fact]
         public void OtherToolMenuSaysSoWhenNoToolIsBesideTheProgram()
         {
-            var said = app.Answer(() => app.Call("c1Command1_Click", null, null), App.Press(DialogResult.OK));
+            var said = app.Answer(() => app.Call("c1OtherTool_Click", null, null), App.Press(DialogResult.OK));
             Assert.Equal(FrmMain.LanguageNo(1518), said.Single());
         }
     }

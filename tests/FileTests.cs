@@ -138,7 +138,7 @@ namespace AlreNix.Tests
         {
             string xls = Path.Combine(dir, "steps.xls");
             app.Ui(() => { step[1, 1] = "1"; step[1, 2] = "5"; step[2, 1] = "2"; step[2, 2] = "6"; step[2, 6] = "end"; });
-            var said = app.Answer(() => app.Call("c1Command4_Click", null, null), App.FileName(xls), App.Press(DialogResult.OK));
+            var said = app.Answer(() => app.Call("c1excelSave_Click", null, null), App.FileName(xls), App.Press(DialogResult.OK));
             Assert.Equal(FrmMain.LanguageNo(1314), said[1]);
             using (var fs = File.OpenRead(xls))
             {
@@ -147,7 +147,7 @@ namespace AlreNix.Tests
             }
 
             app.Call("DataReset");
-            said = app.Answer(() => app.Call("c1Command3_Click", null, null), App.FileName(xls), App.Press(DialogResult.OK));
+            said = app.Answer(() => app.Call("c1xlsRead_Click", null, null), App.FileName(xls), App.Press(DialogResult.OK));
             Assert.Equal(FrmMain.LanguageNo(1311), said[1]);
             app.Ui(() =>
             {
@@ -165,10 +165,10 @@ namespace AlreNix.Tests
             try
             {
                 app.Ui(() => { step[1, 1] = "3"; step[1, 2] = "7"; ct[1, 1] = "127.0.0.4"; });
-                app.Call("checkBox1_CheckedChanged", null, null);
+                app.Call("chkSssSave_CheckedChanged", null, null);
                 Assert.True(File.Exists(Path.Combine(dir, "sss.xls")));
                 app.Ui(() => { step[1, 1] = ""; ct[1, 1] = ""; });
-                app.Call("checkBox2_CheckedChanged", null, null);
+                app.Call("chkSssLoad_CheckedChanged", null, null);
                 app.Ui(() =>
                 {
                     Assert.Equal("3", CommonData.GridValueGet(step[1, 1]));

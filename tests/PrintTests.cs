@@ -13,7 +13,7 @@ using Xunit;
 
 namespace AlreNix.Tests
 {
-    /// <summary>Print-out: the sections chosen in FrmPrint, page by page through printDocument2.</summary>
+    /// <summary>Print-out: the sections chosen in FrmPrint, page by page through printDocument.</summary>
     [Collection("App")]
     public class PrintTests
     {
@@ -65,7 +65,7 @@ namespace AlreNix.Tests
         public void AllSectionsPrintPageByPageWithTitleNumberAndHeading()
         {
             FillProject();
-            var doc = app.Field<PrintDocument>("printDocument2");
+            var doc = app.Field<PrintDocument>("printDocument");
             var preview = new PreviewPrintController();
             PrintController printer = doc.PrintController;
             Rectangle margin = Rectangle.Empty;
