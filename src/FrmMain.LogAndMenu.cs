@@ -18,14 +18,14 @@ namespace AlreNix
         /// <summary>
         /// ログ保存
         /// </summary>
-        /// <param name="sModel"></param>
-        /// <param name="sStep"></param>
+        /// <param name="nModel"></param>
+        /// <param name="nStep"></param>
         /// <param name="nCon"></param>
-        private void LogSave(int sModel,int sStep,int nCon)
+        private void LogSave(int nModel,int nStep,int nCon)
         {
             // Writes one CSV row for a monitoring event when CSV logging is enabled and the event
-            // kind nCon has its bit set in Cond. sModel indexes lstModel and lstSTEP; sStep is
-            // 1-based, so step 1 reads lstSTEP[sModel][0].
+            // kind nCon has its bit set in Cond. nModel indexes lstModel and lstSTEP; nStep is
+            // 1-based, so step 1 reads lstSTEP[nModel][0].
             if (m_CommonData.CsvData.Ena == true)
             {
                 // Cond is a bit mask over event kinds: nCon 0 tests bit 0 (value 1), nCon 3 tests
@@ -126,12 +126,12 @@ namespace AlreNix
                         // The format gives tenths of a second after a colon, for example
                         // "14:03:27:5".
                         if ((m_CommonData.CsvData.Contents & 4) > 0) { OutData.Add(DateTime.Now.ToString("HH:mm:ss:f")); }
-                        if ((m_CommonData.CsvData.Contents & 8) > 0) { OutData.Add(m_CommonData.lstModel[sModel].ModelName); }
+                        if ((m_CommonData.CsvData.Contents & 8) > 0) { OutData.Add(m_CommonData.lstModel[nModel].ModelName); }
 
-                        if ((m_CommonData.CsvData.Contents & 16) > 0) { OutData.Add(sStep.ToString()); }
-                        // sStep is 1-based here, so a step value of 0 would index -1 and throw
+                        if ((m_CommonData.CsvData.Contents & 16) > 0) { OutData.Add(nStep.ToString()); }
+                        // nStep is 1-based here, so a step value of 0 would index -1 and throw
                         // before the row is written.
-                        if ((m_CommonData.CsvData.Contents & 32) > 0) { OutData.Add(m_CommonData.lstSTEP[sModel][sStep-1].Comment); }
+                        if ((m_CommonData.CsvData.Contents & 32) > 0) { OutData.Add(m_CommonData.lstSTEP[nModel][nStep-1].Comment); }
 
                         string LogMsg = "";
 
@@ -208,7 +208,7 @@ namespace AlreNix
         /// <returns></returns>
         private List<int> MemoInputCheck()
         {
-            List<int> inputModel = new List<int>();
+            List<int> inputMemo = new List<int>();
             // Returns the index of every memo table that has at least one IN or OUT entry among
             // its first 16 rows. Each table must have at least 16 rows.
             for (int i = 0; i < m_CommonData.lstMemo.Count; i++)
@@ -217,14 +217,14 @@ namespace AlreNix
                 {
                     if (m_CommonData.lstMemo[i][j].IN != "" || m_CommonData.lstMemo[i][j].OUT != "")
                     {
-                        inputModel.Add(i);
+                        inputMemo.Add(i);
                         break;
                     }
                 }
 
             }
 
-            return inputModel;
+            return inputMemo;
 
         }
 
@@ -261,7 +261,7 @@ namespace AlreNix
         /// </summary>
         private void ConnectCheck()
         {
-            string[] Result = new string[1];
+            string[] MacList = new string[1];
 
             bool test = false;
             while (Common.m_bConnect)
@@ -287,11 +287,11 @@ namespace AlreNix
                                     // at the stored address.
                                     if (MacOK(CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed + 2])))
                                     {
-                                        Result[0] = CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed + 2]);
+                                        MacList[0] = CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed + 2]);
 
-                                        List<string> List = new List<string>() { CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed]) };
+                                        List<string> lstIp = new List<string>() { CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed]) };
                                         CTSearchClass cTSearchClass = new CTSearchClass();
-                                        List<FrmSearch.ArpClamp> arpClampList = cTSearchClass.Search_ip(List, Result, int.Parse(CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed + 1])));
+                                        List<FrmSearch.ArpClamp> arpClampList = cTSearchClass.Search_ip(lstIp, MacList, int.Parse(CommonData.GridValueGet(CtGrid[CtGrid.Rows.Fixed + Common.m_MonitorMove[i].SiONo, CtGrid.Cols.Fixed + 1])));
                                         
                                         // The search can take a long time, so a stop request made
                                         // during it is honoured before reconnecting.
@@ -415,11 +415,11 @@ namespace AlreNix
                     Test = true;
                     // The .iots file is expanded into a temporary file and read from there. The
                     // finally block deletes the temporary file whether or not the read succeeds.
-                    string XLSFile = System.IO.Path.GetTempFileName();
+                    string decompressedFile = System.IO.Path.GetTempFileName();
                     try
                     {
-                        DecompressFile(iotsFilePass, XLSFile);
-                        if (ReadFile(XLSFile))
+                        DecompressFile(iotsFilePass, decompressedFile);
+                        if (ReadFile(decompressedFile))
                         {
                             this.Text = "IoT-Monitor for STEP " + GetVersion() + " [" + iotsFilePass + "]";
                             Common.m_FileName = iotsFilePass;
@@ -431,9 +431,9 @@ namespace AlreNix
                     }
                     finally
                     {
-                        if (System.IO.File.Exists(XLSFile))
+                        if (System.IO.File.Exists(decompressedFile))
                         {
-                            System.IO.File.Delete(XLSFile);
+                            System.IO.File.Delete(decompressedFile);
                         }
                     }
                 }
@@ -478,7 +478,7 @@ namespace AlreNix
         {
             bool test = false;
 
-            System.Net.NetworkInformation.Ping Ping = new System.Net.NetworkInformation.Ping();
+            System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();
             System.Net.NetworkInformation.PingReply PR;
 
             try
@@ -489,7 +489,7 @@ namespace AlreNix
                 {
                     if (ip != "")
                     {
-                        PR = Ping.Send(ip, 3000);
+                        PR = ping.Send(ip, 3000);
 
                         if (PR.Status != System.Net.NetworkInformation.IPStatus.Success)
 
@@ -513,7 +513,7 @@ namespace AlreNix
                 // is false unless a reply came before the error.
                 Common.frmOUTPUT.LogOut("PingTest() " + LanguageNo(1131) + " " + ip + "：" + ex.Message, Common.MessageType.Error);
             }
-            Ping.Dispose();
+            ping.Dispose();
 
             return test;
 

@@ -20,7 +20,7 @@ namespace AlreNix
         private void printDocument_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             //印刷ページ番号を連番で表示したい。
-            nPagea = 0;
+            nPage = 0;
 
             //印刷データ作成
             PrintEnd = new bool[7];
@@ -81,11 +81,11 @@ namespace AlreNix
             //カウンタ
             if (Common.m_printClass.ct == true)
             {
-                _g2 = new PrintDocumentGridRenderer(CtGrid);
+                _gCt = new PrintDocumentGridRenderer(CtGrid);
                 // CtGrid is the live counter grid on the form, so autosizing here also changes its
                 // on-screen column widths.
                 CtGrid.AutoSizeCols(0, CtGrid.Cols.Count, 0);
-                _g2.Options = PrintGridFlags.None;
+                _gCt.Options = PrintGridFlags.None;
             }
 
             //機種リスト
@@ -98,8 +98,8 @@ namespace AlreNix
                 fm.flex[0, 3] = LanguageNo(1395); //"OUT";
 
                 fm.flex.AutoSizeCols(0, fm.flex.Cols.Count, 0);
-                _g3 = new PrintDocumentGridRenderer(fm.flex);
-                _g3.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
+                _gModel = new PrintDocumentGridRenderer(fm.flex);
+                _gModel.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
                 
             }
 
@@ -250,8 +250,8 @@ namespace AlreNix
                 flex[9, 3] = "-";
 
                 flex.AutoSizeCols(0, flex.Cols.Count, 0);
-                _g4 = new PrintDocumentGridRenderer(flex);
-                _g4.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
+                _gParam = new PrintDocumentGridRenderer(flex);
+                _gParam.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
 
                 
             }
@@ -261,8 +261,8 @@ namespace AlreNix
             {
                 FrmPara frm = new FrmPara();
                 frm.flex.AutoSizeCols(0, frm.flex.Cols.Count, 0);
-                _g5 = new PrintDocumentGridRenderer(frm.flex);
-                _g5.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
+                _gOutput = new PrintDocumentGridRenderer(frm.flex);
+                _gOutput.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
             }
             
             //CSV設定値
@@ -434,8 +434,8 @@ namespace AlreNix
                
 
                 flex.AutoSizeCols(0, flex.Cols.Count, 0);
-                _g6 = new PrintDocumentGridRenderer(flex);
-                _g6.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
+                _gCsv = new PrintDocumentGridRenderer(flex);
+                _gCsv.Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
                
             }
 
@@ -445,7 +445,7 @@ namespace AlreNix
                 MemoInputs = new List<int>();
                 MemoInputs = MemoInputCheck();
 
-                _Gs = new List<PrintDocumentGridRenderer>();
+                _Gs_Memo = new List<PrintDocumentGridRenderer>();
                 // nMemoNo is the index of the memo grid being printed and restarts at 0 on every
                 // run, as nStepNo does.
                 nMemoNo = 0;
@@ -456,8 +456,8 @@ namespace AlreNix
                 {
                     FrmMemo fmemo = new FrmMemo();
 
-                    _Gs.Add(new PrintDocumentGridRenderer(fmemo.GetFlex(MemoInputs[ii])));
-                    _Gs[ii].Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
+                    _Gs_Memo.Add(new PrintDocumentGridRenderer(fmemo.GetFlex(MemoInputs[ii])));
+                    _Gs_Memo[ii].Options = PrintGridFlags.ActualSize | PrintGridFlags.ExtendLastCol;
                 }
                 
             }
@@ -488,7 +488,7 @@ namespace AlreNix
             }
             
             e.Graphics.DrawString("IoT-Monitor for STEP " + GetVersion() + str, font, brush, new System.Drawing.PointF(20, 20));
-            e.Graphics.DrawString((nPagea + 1).ToString(), font, brush, new System.Drawing.PointF(e.MarginBounds.Right - 20, 20));
+            e.Graphics.DrawString((nPage + 1).ToString(), font, brush, new System.Drawing.PointF(e.MarginBounds.Right - 20, 20));
             
 
             // Step tables come first. Once bStepEnd is set, the else-if chain below falls through
@@ -517,38 +517,38 @@ namespace AlreNix
                     bStepEnd = true;
                 }
             }
-            else if ((Common.m_printClass.ct == true) && (_g2.CurrentPage < _g2.PageCount))
+            else if ((Common.m_printClass.ct == true) && (_gCt.CurrentPage < _gCt.PageCount))
             {
                 e.Graphics.DrawString("< " + LanguageNo(1392) + " >", font, brush, new System.Drawing.PointF(20, 50));
-                _g2.PrintPage(e);
+                _gCt.PrintPage(e);
             }
-            else if ((Common.m_printClass.model == true) && (_g3.CurrentPage < _g3.PageCount))
+            else if ((Common.m_printClass.model == true) && (_gModel.CurrentPage < _gModel.PageCount))
             {
                 e.Graphics.DrawString("< " + LanguageNo(1468) + " >", font, brush, new System.Drawing.PointF(20, 50));
-                _g3.PrintPage(e);
+                _gModel.PrintPage(e);
             }
-            else if ((Common.m_printClass.param == true) && (_g4.CurrentPage < _g4.PageCount))
+            else if ((Common.m_printClass.param == true) && (_gParam.CurrentPage < _gParam.PageCount))
             {
                 e.Graphics.DrawString("< " + LanguageNo(1469) + " >", font, brush, new System.Drawing.PointF(20, 50));
-                _g4.PrintPage(e);
+                _gParam.PrintPage(e);
             }
-            else if ((Common.m_printClass.output == true) && (_g5.CurrentPage < _g5.PageCount))
+            else if ((Common.m_printClass.output == true) && (_gOutput.CurrentPage < _gOutput.PageCount))
             {
                 e.Graphics.DrawString("< " + LanguageNo(1470) + " >", font, brush, new System.Drawing.PointF(20, 50));
-                _g5.PrintPage(e);
+                _gOutput.PrintPage(e);
             }
-            else if ((Common.m_printClass.csv == true) && (_g6.CurrentPage < _g6.PageCount))
+            else if ((Common.m_printClass.csv == true) && (_gCsv.CurrentPage < _gCsv.PageCount))
             {
                 e.Graphics.DrawString("< " + LanguageNo(1471) + " >", font, brush, new System.Drawing.PointF(20, 50));
-                _g6.PrintPage(e);
+                _gCsv.PrintPage(e);
 
             }
-            else if ((Common.m_printClass.memo == true) && (nMemoNo < _Gs.Count))
+            else if ((Common.m_printClass.memo == true) && (nMemoNo < _Gs_Memo.Count))
             {
                 // MemoInputs holds zero-based indexes, so the heading shows index + 1, e.g. index
                 // 0 prints as SiO No.1.
                 e.Graphics.DrawString("< " + LanguageNo(1420) + " > SiO No." + (MemoInputs[nMemoNo] + 1).ToString(), font, brush, new System.Drawing.PointF(20, 50));
-                _Gs[nMemoNo].PrintPage(e);
+                _Gs_Memo[nMemoNo].PrintPage(e);
                 nMemoNo++;
             }
             
@@ -568,7 +568,7 @@ namespace AlreNix
             }
             if (Common.m_printClass.ct == true)
             {
-                if (_g2.CurrentPage >= _g2.PageCount)
+                if (_gCt.CurrentPage >= _gCt.PageCount)
                 {
                     PrintEnd[1] = true;
                 }
@@ -581,7 +581,7 @@ namespace AlreNix
             
             if (Common.m_printClass.model == true)
             {
-                if (_g3.CurrentPage >= _g3.PageCount)
+                if (_gModel.CurrentPage >= _gModel.PageCount)
                 {
                     PrintEnd[2] = true;
                 }
@@ -593,7 +593,7 @@ namespace AlreNix
             }
             if (Common.m_printClass.param == true)
             {
-                if (_g4.CurrentPage >= _g4.PageCount)
+                if (_gParam.CurrentPage >= _gParam.PageCount)
                 {
                     PrintEnd[3] = true;
                 }
@@ -605,7 +605,7 @@ namespace AlreNix
             }
             if (Common.m_printClass.output == true)
             {
-                if (_g5.CurrentPage >= _g5.PageCount)
+                if (_gOutput.CurrentPage >= _gOutput.PageCount)
                 {
                     PrintEnd[4] = true;
                 }
@@ -618,7 +618,7 @@ namespace AlreNix
             
             if (Common.m_printClass.csv == true)
             {
-                if (_g6.CurrentPage >= _g6.PageCount)
+                if (_gCsv.CurrentPage >= _gCsv.PageCount)
                 {
                     PrintEnd[5] = true;
                 }
@@ -630,7 +630,7 @@ namespace AlreNix
             }
             if (Common.m_printClass.memo == true)
             {
-                if (nMemoNo >= _Gs.Count)
+                if (nMemoNo >= _Gs_Memo.Count)
                 {
                     PrintEnd[6] = true;
                 }
@@ -659,9 +659,9 @@ namespace AlreNix
                 e.HasMorePages = true;
             }
             
-            // nPagea is reset in BeginPrint and shown as nPagea + 1, so pages are numbered 1, 2, 3
+            // nPage is reset in BeginPrint and shown as nPage + 1, so pages are numbered 1, 2, 3
             // across all sections.
-            nPagea++;
+            nPage++;
             font.Dispose();
             brush.Dispose();
             

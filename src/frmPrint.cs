@@ -66,7 +66,7 @@ namespace AlreNix
 				Close();
 		}
 
-		private void cmb_CheckChanged(object sender, System.EventArgs e)
+		private void chk_CheckedChanged(object sender, System.EventArgs e)
 		{
 			BtnEnaChanged();
 		
@@ -136,7 +136,7 @@ namespace AlreNix
 			this.chkStep.Tag = "1466";
 			this.chkStep.Text = "STEP設定";
 			this.chkStep.UseVisualStyleBackColor = true;
-			this.chkStep.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkStep.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// chkCT
 			// 
@@ -149,7 +149,7 @@ namespace AlreNix
 			this.chkCT.Tag = "1467";
 			this.chkCT.Text = "コントローラ設定";
 			this.chkCT.UseVisualStyleBackColor = true;
-			this.chkCT.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkCT.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// chkOut
 			// 
@@ -162,7 +162,7 @@ namespace AlreNix
 			this.chkOut.Tag = "1470";
 			this.chkOut.Text = "OUTPUT設定";
 			this.chkOut.UseVisualStyleBackColor = true;
-			this.chkOut.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkOut.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// chkParam
 			// 
@@ -175,7 +175,7 @@ namespace AlreNix
 			this.chkParam.Tag = "1469";
 			this.chkParam.Text = "パラメータ設定";
 			this.chkParam.UseVisualStyleBackColor = true;
-			this.chkParam.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkParam.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// chkModel
 			// 
@@ -188,7 +188,7 @@ namespace AlreNix
 			this.chkModel.Tag = "1468";
 			this.chkModel.Text = "Model設定";
 			this.chkModel.UseVisualStyleBackColor = true;
-			this.chkModel.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkModel.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// btnPrint
 			// 
@@ -223,7 +223,7 @@ namespace AlreNix
 			this.chkCsv.Tag = "1471";
 			this.chkCsv.Text = "CSV保存設定";
 			this.chkCsv.UseVisualStyleBackColor = true;
-			this.chkCsv.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkCsv.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// chkMemo
 			// 
@@ -236,7 +236,7 @@ namespace AlreNix
 			this.chkMemo.Tag = "1472";
 			this.chkMemo.Text = "IOメモ設定";
 			this.chkMemo.UseVisualStyleBackColor = true;
-			this.chkMemo.CheckedChanged += new System.EventHandler(this.cmb_CheckChanged);
+			this.chkMemo.CheckedChanged += new System.EventHandler(this.chk_CheckedChanged);
 			// 
 			// FrmPrint
 			// 

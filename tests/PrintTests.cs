@@ -101,7 +101,7 @@ namespace AlreNix.Tests
             {
                 headings.AddRange(Enumerable.Repeat("<" + lang(1391) + " : Model" + (model + 1) + ">", grid.PageCount));
             }
-            foreach (var (no, field) in new[] { (1392, "_g2"), (1468, "_g3"), (1469, "_g4"), (1470, "_g5"), (1471, "_g6") })
+            foreach (var (no, field) in new[] { (1392, "_gCt"), (1468, "_gModel"), (1469, "_gParam"), (1470, "_gOutput"), (1471, "_gCsv") })
             {
                 var grid = app.Field<PrintDocumentGridRenderer>(field);
                 Assert.Equal(grid.PageCount, grid.CurrentPage);
