@@ -178,7 +178,7 @@ namespace AlreNix
         /// </summary>
         private static IEnumerable<string> AroundIp(string strIp)
         {
-            string[] parts = FrmSearch.IpToxxx(strIp).Split('.');
+            string[] parts = FrmSearch.IpNormalize(strIp).Split('.');
             if (parts.Length != 4)
             {
                 return new string[0];
@@ -250,7 +250,7 @@ namespace AlreNix
                         arp.nMacAdress = FrmMain.MACMake_byte(strMac);
                         string strVer = SendData(ns, "@R19\r\n", true);
                         // "@R19" + 機種4文字 + バージョン
-                        arp.Ver0RVName = strVer.StartsWith("@R19") && strVer.Length > 8 ? strVer.Substring(8).TrimEnd(' ') : "";
+                        arp.VerName = strVer.StartsWith("@R19") && strVer.Length > 8 ? strVer.Substring(8).TrimEnd(' ') : "";
                         arp.ContrllerName = FrmMain.RecieveData_MashineName(ns, "@R17\r\n", out int nNG).Replace("\0", "");
                         arp.nStatus = 0;
                     }

@@ -458,7 +458,7 @@ namespace AlreNix
                             ArpList[j].nMacAdress[4].ToString("X2") + "-" +
                             ArpList[j].nMacAdress[5].ToString("X2");
 
-                        CtGrid[index, CtGrid.Cols.Fixed + 3] = ArpList[j].Ver0RVName;
+                        CtGrid[index, CtGrid.Cols.Fixed + 3] = ArpList[j].VerName;
                         CtGrid[index, CtGrid.Cols.Fixed + 4] = ArpList[j].ContrllerName;
                         nAddStart++;
                     }

@@ -114,7 +114,7 @@ namespace AlreNix
                     {
                         // One ArpClamp per controller, so each entry keeps its own IP and port.
                         t_ArpClamp = new FrmSearch.ArpClamp();
-                        t_ArpClamp.nIpAdress = FrmSearch.IpToxxx(CtData[i].IP);
+                        t_ArpClamp.nIpAdress = FrmSearch.IpNormalize(CtData[i].IP);
                         t_ArpClamp.nPort = CtData[i].Port;
 
                         t_lstArpClamp.Add(t_ArpClamp);

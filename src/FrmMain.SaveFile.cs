@@ -266,7 +266,7 @@ namespace AlreNix
                     MemoDataGrid.Rows.Count = 17;
                     MemoDataGrid.Cols.Count = 3;
                     //以下のメソッドで、保存したデータをC1FlexGridに展開
-                    FrmMemo.ModelUpdate(i, MemoDataGrid);
+                    FrmMemo.MemoUpdate(i, MemoDataGrid);
 
                     //データの書き込み
                     sw.Write(GridSave(MemoDataGrid) + "\r\n");

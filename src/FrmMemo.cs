@@ -53,14 +53,14 @@ namespace AlreNix
         {
             m_nIndex = i;
             CommonData.SelSelect(cmbSiO, i);
-            ModelUpdate(i, MemoGrid);
+            MemoUpdate(i, MemoGrid);
             return MemoGrid;
         }
 
         /// <summary>
         /// ページiを17行×3列のグリッドへ展開（行0:見出し、行1～16:IN/OUT）
         /// </summary>
-        public static void ModelUpdate(int i, C1FlexGrid grid)
+        public static void MemoUpdate(int i, C1FlexGrid grid)
         {
             grid[0, 0] = "No.";
             grid[0, 1] = "IN";

@@ -279,8 +279,8 @@ namespace AlreNix
                     IsErr = true;
                     for (int lp = 0; lp < cErr.Count; lp++)
                     {
-                        Common.ErrClass ccc = cErr[lp];
-                        STEPCond_Grid.SetCellStyle(ccc.RowNo, ccc.ColNo, NGStyle);
+                        Common.ErrClass err = cErr[lp];
+                        STEPCond_Grid.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
                     }
                 }
 
@@ -324,8 +324,8 @@ namespace AlreNix
                     IsErr = true;
                     for (int lp = 0; lp < cErr.Count; lp++)
                     {
-                        Common.ErrClass ccc = cErr[lp];
-                        IN_Miss_Return_Grid.SetCellStyle(ccc.RowNo, ccc.ColNo, NGStyle);
+                        Common.ErrClass err = cErr[lp];
+                        IN_Miss_Return_Grid.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
                     }
                 }
 
@@ -368,8 +368,8 @@ namespace AlreNix
                     IsErr = true;
                     for (int lp = 0; lp < cErr.Count; lp++)
                     {
-                        Common.ErrClass ccc = cErr[lp];
-                        IN_Grid_RESET.SetCellStyle(ccc.RowNo, ccc.ColNo, NGStyle);
+                        Common.ErrClass err = cErr[lp];
+                        IN_Grid_RESET.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
                     }
                 }
 
@@ -413,8 +413,8 @@ namespace AlreNix
                     IsErr = true;
                     for (int lp = 0; lp < cErr.Count; lp++)
                     {
-                        Common.ErrClass ccc = cErr[lp];
-                        START_Grid.SetCellStyle(ccc.RowNo, ccc.ColNo, NGStyle);
+                        Common.ErrClass err = cErr[lp];
+                        START_Grid.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
                     }
                 }
 
@@ -459,8 +459,8 @@ namespace AlreNix
                     IsErr = true;
                     for (int lp = 0; lp < cErr.Count; lp++)
                     {
-                        Common.ErrClass ccc = cErr[lp];
-                        STEPOUT_Grid.SetCellStyle(ccc.RowNo, ccc.ColNo, NGStyle);
+                        Common.ErrClass err = cErr[lp];
+                        STEPOUT_Grid.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
                     }
                 }
             }
@@ -473,8 +473,8 @@ namespace AlreNix
                     IsErr = true;
                     for (int lp = 0; lp < cErr.Count; lp++)
                     {
-                        Common.ErrClass ccc = cErr[lp];
-                        IN_Grid_Miss.SetCellStyle(ccc.RowNo, ccc.ColNo, NGStyle);
+                        Common.ErrClass err = cErr[lp];
+                        IN_Grid_Miss.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
                     }
                 }
             }
@@ -483,11 +483,11 @@ namespace AlreNix
             List<Common.ErrClass> gErr = new List<Common.ErrClass>();
 
             //各種出力チェック
-            List<int> lstINNo = new List<int>();
+            List<int> lstSiONo = new List<int>();
             List<int> lstOUTNo = new List<int>();
             for (int rw = this.OUTGrid.Rows.Fixed; rw < this.OUTGrid.Rows.Count; rw++)
             {
-                lstINNo.Add(-1);
+                lstSiONo.Add(-1);
                 lstOUTNo.Add(-1);
 
                 //シリアル番号が入力されていない時チェックしない
@@ -510,7 +510,7 @@ namespace AlreNix
                         }
                         else
                         {
-                            lstINNo[lstINNo.Count - 1] = i;
+                            lstSiONo[lstSiONo.Count - 1] = i;
                         }
                     }
                     if (CommonData.GridValueGet(OUTGrid[rw, this.OUTGrid.Cols.Fixed + 1]) == "")
@@ -604,36 +604,36 @@ namespace AlreNix
             }
 
             //重複したINNo とOUTNo は入力できない
-            bool Err2 = false;
+            bool IsDupErr = false;
             // Every ordered pair of rows is compared, so each clash is found from both rows and
             // its four cells are added twice. This only repeats the same styling. For example,
             // rows 0 and 3 both holding 2 and 5 turn all four number cells pink and show message
             // 1476.
-            for (int i = 0; i < lstINNo.Count; i++)
+            for (int i = 0; i < lstSiONo.Count; i++)
             {
-                for (int j = 0; j < lstINNo.Count; j++)
+                for (int j = 0; j < lstSiONo.Count; j++)
                 {
-                    if (i != j && lstINNo[i] != -1 && lstOUTNo[i] != -1)
-                        if (lstINNo[i] == lstINNo[j] && lstOUTNo[i] == lstOUTNo[j])
+                    if (i != j && lstSiONo[i] != -1 && lstOUTNo[i] != -1)
+                        if (lstSiONo[i] == lstSiONo[j] && lstOUTNo[i] == lstOUTNo[j])
                         {
                             gErr.Add(new Common.ErrClass { RowNo = this.OUTGrid.Rows.Fixed + i, ColNo = this.OUTGrid.Cols.Fixed, ErrNo = 5 });
                             gErr.Add(new Common.ErrClass { RowNo = this.OUTGrid.Rows.Fixed + i, ColNo = this.OUTGrid.Cols.Fixed + 1, ErrNo = 5 });
                             gErr.Add(new Common.ErrClass { RowNo = this.OUTGrid.Rows.Fixed + j, ColNo = this.OUTGrid.Cols.Fixed, ErrNo = 5 });
                             gErr.Add(new Common.ErrClass { RowNo = this.OUTGrid.Rows.Fixed + j, ColNo = this.OUTGrid.Cols.Fixed + 1, ErrNo = 5 });
-                            Err2 = true;
+                            IsDupErr = true;
                         }
                 }
             }
 
             for (int i = 0; i < gErr.Count; i++)
             {
-                Common.ErrClass eee = gErr[i];
-                this.OUTGrid.SetCellStyle(eee.RowNo, eee.ColNo, NGStyle);
+                Common.ErrClass err = gErr[i];
+                this.OUTGrid.SetCellStyle(err.RowNo, err.ColNo, NGStyle);
             }
 
             // The duplicate notice comes first, then the general error notice. The return leaves
             // the dialog open with m_CommonData unchanged.
-            if (Err2)
+            if (IsDupErr)
             {
                 MessageBox.Show(FrmMain.LanguageNo(1476));
             }

@@ -21,7 +21,7 @@ namespace AlreNix
             public byte[] nMacAdress;
             /// <summary>0:見つかって選ばれた 1:応答なし 2:応答のあったポート</summary>
             public int nStatus = 0;
-            public string Ver0RVName = "";
+            public string VerName = "";
             public string ContrllerName = "";
         }
 
@@ -59,7 +59,7 @@ namespace AlreNix
         {
             using (FrmSearch frm = new FrmSearch())
             {
-                frm.m_lstExtra = lstIp.Concat(lstSearch).Select(IpToxxx).Distinct().ToList();
+                frm.m_lstExtra = lstIp.Concat(lstSearch).Select(IpNormalize).Distinct().ToList();
                 frm.m_nTimeout = nTimeout;
                 frm.txtPort.Text = string.IsNullOrEmpty(strPort) ? "40001" : strPort;
 
@@ -79,7 +79,7 @@ namespace AlreNix
         /// <summary>
         /// "127.000.000.002" や " 127.  0.  0.  2" を "127.0.0.2" にする
         /// </summary>
-        public static string IpToxxx(string strIp)
+        public static string IpNormalize(string strIp)
         {
             string[] parts = strIp.Split('.');
             try
@@ -120,8 +120,8 @@ namespace AlreNix
         {
             IPAddress ipStart, ipEnd;
             int nPort;
-            if (!IPAddress.TryParse(IpToxxx(txtStart.Text), out ipStart)) { txtStart.Focus(); return; }
-            if (!IPAddress.TryParse(IpToxxx(txtEnd.Text), out ipEnd)) { txtEnd.Focus(); return; }
+            if (!IPAddress.TryParse(IpNormalize(txtStart.Text), out ipStart)) { txtStart.Focus(); return; }
+            if (!IPAddress.TryParse(IpNormalize(txtEnd.Text), out ipEnd)) { txtEnd.Focus(); return; }
             if (!int.TryParse(txtPort.Text, out nPort)) { txtPort.Focus(); return; }
 
             uint nStart = IpToUInt(ipStart);
@@ -163,7 +163,7 @@ namespace AlreNix
                 ctrl.LabelIP = arp.nIpAdress;
                 ctrl.LabelMac = "【" + strMac + "】";
                 ctrl.LabelName = arp.ContrllerName;
-                ctrl.VerName = arp.Ver0RVName;
+                ctrl.VerName = arp.VerName;
                 ctrl.Tag = strMac;
                 flpController.Controls.Add(ctrl);
             }
