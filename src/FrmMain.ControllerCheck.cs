@@ -74,16 +74,16 @@ namespace AlreNix
         /// </summary>
         /// <param name="p_ns">NetworkStream</param>
         /// <param name="p_strSendTxt">送信コマンド</param>
-        /// <param name="bNG">受信結果</param>
+        /// <param name="nNG">受信結果</param>
         /// <returns>受信データ(該当なし:空白)</returns>
-        public static String RecieveData_MashineName(NetworkStream p_ns, String p_strSendTxt, out int bNG)
+        public static String RecieveData_MashineName(NetworkStream p_ns, String p_strSendTxt, out int nNG)
         {
             String p_strRtn = "";
 
             // Result codes: 1 means nothing usable was received, -1 means a name was decoded, 2
             // means the name decoded to empty, and 3 means some other reply came back. Any
             // positive code is turned into an empty return value at the end.
-            bNG = 1;
+            nNG = 1;
 
             //どこかのタイミングで(高速synで、受信データが取れない)
             //main、スレーブ、タイマー等でつながっていると呼ぶたびにコネクションが増える瞬間がある。対策
@@ -112,7 +112,7 @@ namespace AlreNix
                         }
                         //送信データをParralel.stepコントローラへ送信
                         p_ns.Write(s_binary_data, 0, s_binary_length);
-                        int nTemp = 0;
+                        int nRetry = 0;
                         do
                         {
                             try
@@ -160,24 +160,24 @@ namespace AlreNix
                                         // The name bytes are copied from the index of the first
                                         // '*' up to _nAllName. This only lines up because every
                                         // ASCII prefix character is one byte.
-                                        List<byte> command = new List<byte>();
+                                        List<byte> lstName = new List<byte>();
 
                                         for (int i = Common.sNameCommand.IndexOf("*"); i < _nAllName; i++)
                                         {
-                                            command.Add(bResBuffer[i]);
+                                            lstName.Add(bResBuffer[i]);
                                         }
-                                        byte[] name = command.ToArray();
+                                        byte[] name = lstName.ToArray();
                                         // Decodes exactly the byte length of the '*' span, so
                                         // trailing padding such as NULs stays in the string.
                                         p_strRtn = enc_String.GetString(name, 0, enc_String.GetBytes(sAllName_FN).Count());
 
                                         if (p_strRtn == "")
                                         {
-                                            bNG = 2;
+                                            nNG = 2;
                                         }
                                         else
                                         {
-                                            bNG = -1;
+                                            nNG = -1;
                                         }
                                     }
                                     else //名称以外の応答は受信データをそのまま返す
@@ -187,7 +187,7 @@ namespace AlreNix
                                         // inner loop, and because p_strRtn is now non-empty the
                                         // outer loop ends too.
                                         p_strRtn = enc.GetString(ms.GetBuffer(), 0, (int)ms.Length);
-                                        bNG = 3;
+                                        nNG = 3;
                                         break;
                                     }
                                     //受信データ開放
@@ -210,8 +210,8 @@ namespace AlreNix
                                 return "";
                             }
 
-                            nTemp++;
-                        } while (p_strRtn == "" && nTemp < Common.ETHRER_RETRY_RECV_COUNT);
+                            nRetry++;
+                        } while (p_strRtn == "" && nRetry < Common.ETHRER_RETRY_RECV_COUNT);
                     }
                     catch (IOException Re)
                     {
@@ -232,7 +232,7 @@ namespace AlreNix
             }
 
             // Only code -1 lets a string through, so callers get either a decoded name or "".
-            if (bNG > 0)
+            if (nNG > 0)
             {
             
                 p_strRtn = "";
@@ -344,18 +344,17 @@ namespace AlreNix
                 List<int> lstNoUse = new List<int>();
                 for (int i = CtGrid.Rows.Fixed; i < CtGrid.Rows.Count; i++)
                 {
-                    bool bBlank = false;
+                    bool bUsing = false;
                     for (int j = CtGrid.Cols.Fixed; j < CtGrid.Cols.Count; j++)
                     {
-                        // One non-empty cell is enough to count the row as in use. Despite its
-                        // name, bBlank is true for rows that hold data.
+                        // One non-empty cell is enough to count the row as in use.
                         if ((CtGrid[i, j] != null) && (CommonData.GridValueGet(CtGrid[i, j]) != ""))
                         {
-                            bBlank = true;
+                            bUsing = true;
                             break;
                         }
                     }
-                    if (bBlank)
+                    if (bUsing)
                     {
                         lstUsing.Add(i); //使用されている行（データが入力されている行）を保存
                     }
@@ -608,7 +607,7 @@ namespace AlreNix
 
         private void MultiConnectCheck(int nStart,int nEnd)
         {
-            List<int> tmp = new List<int>();
+            List<int> lstRow = new List<int>();
 
             nCheck = 0;
 
@@ -616,16 +615,16 @@ namespace AlreNix
             {
                 if (BeforeCtConnectCheck(i))
                 {
-                    tmp.Add(i);
+                    lstRow.Add(i);
                 }
             }
 
-            for (int i = 0; i < tmp.Count; i++)
+            for (int i = 0; i < lstRow.Count; i++)
             {
                 //使う処理の中(task)で使われるとタイミングが合わないことがある
                 int nnn = i;
 
-                if (CommonData.GridValueGet(CtGrid[tmp[nnn], CtGrid.Cols.Fixed]) != "")
+                if (CommonData.GridValueGet(CtGrid[lstRow[nnn], CtGrid.Cols.Fixed]) != "")
                 {
                     try {
                         // Each row is checked in its own task, which posts its result to the grid on
@@ -633,7 +632,7 @@ namespace AlreNix
                         // raised once on every path, so the wait below can count finished rows.
                         Task checkTask = new Task(() =>
                         {
-                            if (PingSimple(CtGrid[tmp[nnn], CtGrid.Cols.Fixed].ToString(), Common.DEFAULT_TIMEOUT))
+                            if (PingSimple(CtGrid[lstRow[nnn], CtGrid.Cols.Fixed].ToString(), Common.DEFAULT_TIMEOUT))
                             {
                                 CTSearchClass cCommon = new CTSearchClass();
                                 cCommon.SetSelfLocalIP();
@@ -643,27 +642,27 @@ namespace AlreNix
 
                                 try
                                 {
-                                    if (tcp2.ConnectAsync(CtGrid[tmp[nnn], CtGrid.Cols.Fixed].ToString(), int.Parse(CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT)){
+                                    if (tcp2.ConnectAsync(CtGrid[lstRow[nnn], CtGrid.Cols.Fixed].ToString(), int.Parse(CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT)){
                                         Common.ControllerClass MacClass = new Common.ControllerClass();
                                         MacClass = ConnectCheck(tcp2, ns2, true);
                                         if (MacClass.MAC != "-")
                                         {
                                             this.BeginInvoke((MethodInvoker)(() =>
                                             {
-                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = MacClass.MAC;
-                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = MacClass.ControllerVer;
-                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = MacClass.ControllerName;
-                                                ConnectIcon(tmp[nnn] - 1, true);
+                                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 2] = MacClass.MAC;
+                                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 3] = MacClass.ControllerVer;
+                                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 4] = MacClass.ControllerName;
+                                                ConnectIcon(lstRow[nnn] - 1, true);
                                             }));
                                         }
                                         else
                                         {
                                             this.BeginInvoke((MethodInvoker)(() =>
                                             {
-                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                                ConnectIcon(tmp[nnn] - 1, false);
+                                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                                ConnectIcon(lstRow[nnn] - 1, false);
                                             }));
                                         }
                                     }
@@ -671,10 +670,10 @@ namespace AlreNix
                                     {
                                         this.BeginInvoke((MethodInvoker)(() =>
                                         {
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                            CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                            ConnectIcon((tmp[nnn]) - 1, false);
+                                            CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                            CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                            CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                            ConnectIcon((lstRow[nnn]) - 1, false);
                                         }));
                                     }
                                 }
@@ -683,10 +682,10 @@ namespace AlreNix
                                     System.Console.WriteLine(ex.Message);
                                     this.BeginInvoke((MethodInvoker)(() =>
                                     {
-                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                        CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                        ConnectIcon((tmp[nnn]) - 1, false);
+                                        CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                        CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                        CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                        ConnectIcon((lstRow[nnn]) - 1, false);
                                     }));
                                 }
                                 finally
@@ -701,10 +700,10 @@ namespace AlreNix
                             }
                             this.BeginInvoke((MethodInvoker)(() =>
                             {
-                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 2] = "";
-                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 3] = "";
-                                CtGrid[tmp[nnn], CtGrid.Cols.Fixed + 4] = "";
-                                ConnectIcon((tmp[nnn] - 1), false);
+                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 2] = "";
+                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 3] = "";
+                                CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 4] = "";
+                                ConnectIcon((lstRow[nnn] - 1), false);
                             }));
                             System.Threading.Interlocked.Increment(ref nCheck);
                         });
@@ -718,10 +717,10 @@ namespace AlreNix
                 }
                 else
                 {
-                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 2] = "";
-                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 3] = "";
-                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 4] = "";
-                    ConnectIcon((tmp[i] - 1), false);
+                    CtGrid[lstRow[i], CtGrid.Cols.Fixed + 2] = "";
+                    CtGrid[lstRow[i], CtGrid.Cols.Fixed + 3] = "";
+                    CtGrid[lstRow[i], CtGrid.Cols.Fixed + 4] = "";
+                    ConnectIcon((lstRow[i] - 1), false);
                     // Rows with no IP address are cleared and counted at once, without starting a
                     // task.
                     System.Threading.Interlocked.Increment(ref nCheck);
@@ -734,11 +733,11 @@ namespace AlreNix
             do
             {
                 //処理が間に合わずにコネクションが増えるのを防止
-                if (sw.ElapsedMilliseconds > (3000 * tmp.Count))
+                if (sw.ElapsedMilliseconds > (3000 * lstRow.Count))
                 {
                     break;
                 }
-            } while (nCheck != tmp.Count);
+            } while (nCheck != lstRow.Count);
 
             // Runs after all tasks finish or the time cap is reached, whichever comes first.
             TcpIpReset();

@@ -9,13 +9,13 @@ namespace AlreNix
     {
 
         /// <summary>
-        /// i indexes into tmp, which holds grid row numbers. Checks one row: ping, then TCP
+        /// i indexes into lstRow, which holds grid row numbers. Checks one row: ping, then TCP
         /// connect, then controller check, then writes MAC, version and name into the row and sets
         /// its icon. If the ping fails, nothing in the row is changed.
         /// </summary>
-        private void SendTest(int i, System.Collections.Generic.List<int> tmp)
+        private void SendTest(int i, System.Collections.Generic.List<int> lstRow)
         {
-            if (PingSimple(CtGrid[tmp[i], CtGrid.Cols.Fixed].ToString(), Common.DEFAULT_TIMEOUT))
+            if (PingSimple(CtGrid[lstRow[i], CtGrid.Cols.Fixed].ToString(), Common.DEFAULT_TIMEOUT))
             {
                 CTSearchClass search = new CTSearchClass();
                 search.SetSelfLocalIP();
@@ -27,7 +27,7 @@ namespace AlreNix
                    
                     // The connect is bounded by DEFAULT_TIMEOUT. A port that is not numeric or a
                     // refused connection throws here and lands in the catch, which clears the row.
-                    if (tcp.ConnectAsync(CtGrid[tmp[i], CtGrid.Cols.Fixed].ToString(), Int32.Parse(CtGrid[tmp[i], CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT))
+                    if (tcp.ConnectAsync(CtGrid[lstRow[i], CtGrid.Cols.Fixed].ToString(), Int32.Parse(CtGrid[lstRow[i], CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT))
                     {
                         //コントローラーチェック
                         Common.ControllerClass controllerData = ConnectCheck(tcp, ns, true);
@@ -36,39 +36,39 @@ namespace AlreNix
                         // row gets the failure icon.
                         if (controllerData.MAC != "-")
                         {
-                            CtGrid[tmp[i], CtGrid.Cols.Fixed + 2] = controllerData.MAC;
-                            CtGrid[tmp[i], CtGrid.Cols.Fixed + 3] = controllerData.ControllerVer;
-                            CtGrid[tmp[i], CtGrid.Cols.Fixed + 4] = controllerData.ControllerName;
+                            CtGrid[lstRow[i], CtGrid.Cols.Fixed + 2] = controllerData.MAC;
+                            CtGrid[lstRow[i], CtGrid.Cols.Fixed + 3] = controllerData.ControllerVer;
+                            CtGrid[lstRow[i], CtGrid.Cols.Fixed + 4] = controllerData.ControllerName;
 
                             // アイコン変更
-                            ConnectIcon(tmp[i] - 1, true);
+                            ConnectIcon(lstRow[i] - 1, true);
                         }
                         else
                         {
-                            CtGrid[tmp[i], CtGrid.Cols.Fixed + 2] = "";
-                            CtGrid[tmp[i], CtGrid.Cols.Fixed + 3] = "";
-                            CtGrid[tmp[i], CtGrid.Cols.Fixed + 4] = "";
+                            CtGrid[lstRow[i], CtGrid.Cols.Fixed + 2] = "";
+                            CtGrid[lstRow[i], CtGrid.Cols.Fixed + 3] = "";
+                            CtGrid[lstRow[i], CtGrid.Cols.Fixed + 4] = "";
                             // アイコン変更
-                            ConnectIcon(tmp[i] - 1, false);
+                            ConnectIcon(lstRow[i] - 1, false);
                         }
                     }
                     else
                     {
-                        CtGrid[tmp[i], CtGrid.Cols.Fixed + 2] = "";
-                        CtGrid[tmp[i], CtGrid.Cols.Fixed + 3] = "";
-                        CtGrid[tmp[i], CtGrid.Cols.Fixed + 4] = "";
+                        CtGrid[lstRow[i], CtGrid.Cols.Fixed + 2] = "";
+                        CtGrid[lstRow[i], CtGrid.Cols.Fixed + 3] = "";
+                        CtGrid[lstRow[i], CtGrid.Cols.Fixed + 4] = "";
                         // アイコン変更
-                        ConnectIcon(tmp[i] - 1, false);
+                        ConnectIcon(lstRow[i] - 1, false);
                     }
                 }
 
                 catch (Exception e)
                 {
                     System.Console.WriteLine(e.Message);
-                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 2] = "";
-                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 3] = "";
-                    CtGrid[tmp[i], CtGrid.Cols.Fixed + 4] = "";
-                    ConnectIcon(tmp[i] - 1, false);
+                    CtGrid[lstRow[i], CtGrid.Cols.Fixed + 2] = "";
+                    CtGrid[lstRow[i], CtGrid.Cols.Fixed + 3] = "";
+                    CtGrid[lstRow[i], CtGrid.Cols.Fixed + 4] = "";
+                    ConnectIcon(lstRow[i] - 1, false);
                 }
                 finally
                 {
@@ -227,9 +227,9 @@ namespace AlreNix
         /// <summary>
         /// STEPデータ接続情報取得
         /// </summary>
-        /// <param name="tmp">STEPデータ</param>
+        /// <param name="lstStep">STEPデータ</param>
         /// <returns></returns>
-        private System.Collections.Generic.List<System.Collections.Generic.List<Common.ModelaStepClass_Connection>> STEPDataConnectGet(System.Collections.Generic.List<Common.ModelaStepClass> tmp)
+        private System.Collections.Generic.List<System.Collections.Generic.List<Common.ModelaStepClass_Connection>> STEPDataConnectGet(System.Collections.Generic.List<Common.ModelaStepClass> lstStep)
         {
             System.Collections.Generic.List<System.Collections.Generic.List<Common.ModelaStepClass_Connection>> lstList = new System.Collections.Generic.List<System.Collections.Generic.List<Common.ModelaStepClass_Connection>>();
             System.Collections.Generic.List<Common.ModelaStepClass_Connection> lstSgl = new System.Collections.Generic.List<Common.ModelaStepClass_Connection>();
@@ -239,12 +239,12 @@ namespace AlreNix
             // Consecutive steps with the same non-empty Same value form one group; a change of
             // value, or a blank Same, closes the current group. Example: Same values
             // "A","A","","B" give groups [1,2],[3],[4].
-            for (int n = 0; n < tmp.Count; n++)
+            for (int n = 0; n < lstStep.Count; n++)
             {
-                if (tmp[n].Same != "")
+                if (lstStep[n].Same != "")
                 {
                     // 空白ではない場合
-                    if (strSame != tmp[n].Same)
+                    if (strSame != lstStep[n].Same)
                     {
 						// The first step has nothing to flush, so an empty list is never added.
 						if(lstSgl.Count > 0)
@@ -257,14 +257,14 @@ namespace AlreNix
 
                     Common.ModelaStepClass_Connection stepData = new Common.ModelaStepClass_Connection
                     {
-                        SiONo = Int32.Parse(tmp[n].SiONo) -1,
-                        OUTNo = Int32.Parse(tmp[n].OUTNo) -1,
+                        SiONo = Int32.Parse(lstStep[n].SiONo) -1,
+                        OUTNo = Int32.Parse(lstStep[n].OUTNo) -1,
                     };
 
                     //ディレイ値が未設定の場合は設定しない
                     Int32 nDelay = 0;
                     // A blank or non-numeric Delay leaves the object's default delay unchanged.
-                    if (Int32.TryParse(tmp[n].Delay, out nDelay))
+                    if (Int32.TryParse(lstStep[n].Delay, out nDelay))
                     {
                         stepData.Delay = nDelay;
                     }
@@ -273,7 +273,7 @@ namespace AlreNix
                     if(Common.Config.ONCOUNTMODE == 1)
                     {
                         Int32 nCount = 0;
-                        if (Int32.TryParse(tmp[n].Count, out nCount))
+                        if (Int32.TryParse(lstStep[n].Count, out nCount))
                         {
                             stepData.Count = nCount;
                         }
@@ -293,13 +293,13 @@ namespace AlreNix
 
                     Common.ModelaStepClass_Connection stepData = new Common.ModelaStepClass_Connection
                     {
-                        SiONo = Int32.Parse(tmp[n].SiONo) - 1,
-                        OUTNo = Int32.Parse(tmp[n].OUTNo) - 1,
+                        SiONo = Int32.Parse(lstStep[n].SiONo) - 1,
+                        OUTNo = Int32.Parse(lstStep[n].OUTNo) - 1,
                     };
 
                     //ディレイ値が未設定の場合は設定しない
                     Int32 nDelay = 0;
-                    if (Int32.TryParse(tmp[n].Delay, out nDelay))
+                    if (Int32.TryParse(lstStep[n].Delay, out nDelay))
                     {
                         stepData.Delay = nDelay;
                     }
@@ -307,7 +307,7 @@ namespace AlreNix
                     if (Common.Config.ONCOUNTMODE == 1)
                     {
                         Int32 nCount = 0;
-                        if (Int32.TryParse(tmp[n].Count, out nCount))
+                        if (Int32.TryParse(lstStep[n].Count, out nCount))
                         {
                             stepData.Count = nCount;
                         }
@@ -319,7 +319,7 @@ namespace AlreNix
                 // Remembered after both branches, so a blank Same resets the comparison and a
                 // following non-empty value always opens a fresh group, even if it matches a value
                 // seen before the blank.
-                strSame = tmp[n].Same;
+                strSame = lstStep[n].Same;
             }
 
             // Flushes the last open group; for empty input the result is an empty list.
@@ -447,9 +447,9 @@ namespace AlreNix
                         break;
                 }
 
-                String gridData = SendData(ns, sendData, true, nContNo);
+                String strRes = SendData(ns, sendData, true, nContNo);
 
-                if (gridData == "")
+                if (strRes == "")
                 {
                     break;
                 }
@@ -458,11 +458,11 @@ namespace AlreNix
                 {
                     if (n == 2)
                     {
-                        if (gridData.StartsWith("@R19"))
+                        if (strRes.StartsWith("@R19"))
                         {
                             // A bare "@R19" echo and any longer @R19 reply both return true; the
                             // ConnectClass objects built here are local and are not kept.
-                            if (gridData.StartsWith("@R19\r\n") || gridData == "@R19")
+                            if (strRes.StartsWith("@R19\r\n") || strRes == "@R19")
                             {
                                 Common.ConnectClass conn = new Common.ConnectClass();
                                 conn.SendCommand = "@R00";
@@ -498,16 +498,16 @@ namespace AlreNix
 
             String sendData = "@R10\r\n";
 
-            String gridData = SendData(ns, sendData, true, nContNo);
+            String strRes = SendData(ns, sendData, true, nContNo);
 
-            if (gridData != "")
+            if (strRes != "")
             {
                 retValue = true;
 
                 // Characters 4 and 5 of the reply are the status code. "00" sets nErrorNo to 1,
                 // the running value. Any other non-empty reply still returns true with nErrorNo
                 // left at -1.
-                if (gridData.Length >= 6 && gridData.Substring(4, 2) == "00")
+                if (strRes.Length >= 6 && strRes.Substring(4, 2) == "00")
                 {
                     nErrorNo = 1;   //リターン値に実行中値を代入
                 }

@@ -309,16 +309,16 @@ namespace AlreNix
                                                 ns.ReadTimeout = Common.DEFAULT_TIMEOUT;
                                                 ns.WriteTimeout = Common.DEFAULT_TIMEOUT;
 
-                                                string treu = MacSend(ctt, ns, true, true);
+                                                string strMac = MacSend(ctt, ns, true, true);
                                                 bool bControllerCheck = false;
-                                                if (treu != "")
+                                                if (strMac != "")
                                                 {
-                                                    string tt = FrmSearch.ControllerSet(MACMake_byte(treu), out bControllerCheck);
+                                                    string strModel = FrmSearch.ControllerSet(MACMake_byte(strMac), out bControllerCheck);
                                                     // These model names are only reported to the user.
                                                     // The connection continues.
-                                                    if (tt == "MiO" || tt == "SiO-X3")
+                                                    if (strModel == "MiO" || strModel == "SiO-X3")
                                                     {
-                                                        MessageBox.Show(LanguageNo(1493) + "\r\n" + CtData[ctt].IP.ToLower()+" : " + tt);
+                                                        MessageBox.Show(LanguageNo(1493) + "\r\n" + CtData[ctt].IP.ToLower()+" : " + strModel);
                                                     }
                                                 }
                                                 // bRes becomes true only when the controller type is
@@ -329,14 +329,14 @@ namespace AlreNix
                                                 // controller and drops its stream.
                                                 if (bControllerCheck)
                                                 {
-                                                    if (CtData[ctt].MAC != treu)
+                                                    if (CtData[ctt].MAC != strMac)
                                                     {
                                                         if (!MacOK(CtData[ctt].MAC))
                                                         {
-                                                            if(treu != "")
+                                                            if(strMac != "")
                                                             {
-                                                                CtData[ctt].MAC = treu;
-                                                                this.BeginInvoke((MethodInvoker)(() => CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 2] = treu));
+                                                                CtData[ctt].MAC = strMac;
+                                                                this.BeginInvoke((MethodInvoker)(() => CtGrid[CtGrid.Rows.Fixed + CtData[ctt].SiONo, CtGrid.Cols.Fixed + 2] = strMac));
                                                                 bRes = true;
                                                             }
                                                         }
@@ -1052,12 +1052,12 @@ namespace AlreNix
         /// <summary>
         /// バイト配列からハイフン区切りのMACアドレス文字列を作成する
         /// </summary>
-        public static string MACMake(byte[] _strAdress)
+        public static string MACMake(byte[] _byAdress)
         {
             // Requires at least 6 bytes and formats the first 6 as upper-case hex pairs joined by
             // '-'. This is the same form that MacSend produces with bHyphen, so the two can be
             // compared directly as strings.
-            return _strAdress[0].ToString("X2") + "-" + _strAdress[1].ToString("X2") + "-" + _strAdress[2].ToString("X2") + "-" + _strAdress[3].ToString("X2") + "-" + _strAdress[4].ToString("X2") + "-" + _strAdress[5].ToString("X2");
+            return _byAdress[0].ToString("X2") + "-" + _byAdress[1].ToString("X2") + "-" + _byAdress[2].ToString("X2") + "-" + _byAdress[3].ToString("X2") + "-" + _byAdress[4].ToString("X2") + "-" + _byAdress[5].ToString("X2");
         }
     }
 }
