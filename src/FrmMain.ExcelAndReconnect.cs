@@ -103,12 +103,12 @@ namespace AlreNix
         private void ReadXLS(string filename)
         {
 
-            bool bError = false;
+            bool bSuccess = false;
 
-            C1.Win.C1FlexGrid.C1FlexGrid fl0 = new C1.Win.C1FlexGrid.C1FlexGrid();
+            C1.Win.C1FlexGrid.C1FlexGrid flVer = new C1.Win.C1FlexGrid.C1FlexGrid();
             try
             {
-                fl0.LoadExcel(filename, "Version", FileFlags.IncludeFixedCells);
+                flVer.LoadExcel(filename, "Version", FileFlags.IncludeFixedCells);
             }
             catch (Exception ex)
             {
@@ -116,7 +116,7 @@ namespace AlreNix
                 MessageBox.Show(LanguageNo(1165));
                 return;
             }
-            if (fl0 == null)
+            if (flVer == null)
             {
                 MessageBox.Show(LanguageNo(1165));
                 return;
@@ -141,7 +141,7 @@ namespace AlreNix
 
             // Row 1, column 1 of the Version sheet holds the count mode the file was saved with,
             // and it sets the column layout of the STEP sheet.
-            if (fl0[1, 1].ToString() == "1")
+            if (flVer[1, 1].ToString() == "1")
             {
                 if (Common.Config.ONCOUNTMODE == 1)
                 {
@@ -211,7 +211,7 @@ namespace AlreNix
                 }
             }
 
-            bError = true;
+            bSuccess = true;
 
             for (int i = StepGrid.Rows.Fixed; i < StepGrid.Rows.Count; i++)
             {
@@ -230,7 +230,7 @@ namespace AlreNix
                 }
             }
 
-            if (bError)
+            if (bSuccess)
             {
                 MessageBox.Show(LanguageNo(1311));
                 return;

@@ -161,7 +161,7 @@ namespace AlreNix
                                             Stopwatch sw2 = new Stopwatch();
                                             sw2.Restart();
 
-                                            List<int> oireito2 = new List<int>();
+                                            List<int> lnSentNo = new List<int>();
 
                                             // All units are sent the read request first and only
                                             // then read, so their replies overlap instead of being
@@ -182,7 +182,7 @@ namespace AlreNix
 
                                                     if (SendData_Rev(stream, asdf, true, l))
                                                     {
-                                                        oireito2.Add(l);
+                                                        lnSentNo.Add(l);
                                                     }
 
                                                 }
@@ -192,16 +192,16 @@ namespace AlreNix
                                             int count = 0;
                                             int count2 = 0;
 
-                                            for (int l = 0; l < oireito2.Count(); l++)
+                                            for (int l = 0; l < lnSentNo.Count(); l++)
                                             {
                                                 count++;
-                                                int val = oireito2[l];
+                                                int val = lnSentNo[l];
 
-                                                if (Common.m_MonitorMove[oireito2[l]].Connect)
+                                                if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                                 {
-                                                    NetworkStream stream = Common.m_arrStream[oireito2[l]];
+                                                    NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
 
-                                                    string res2 = RecieveData(stream, true, oireito2[l]);
+                                                    string res2 = RecieveData(stream, true, lnSentNo[l]);
 
                                                     if (res2 != "" && res2.StartsWith("@R01"))
                                                     {
@@ -211,13 +211,13 @@ namespace AlreNix
                                                         // characters long, or Substring throws and the outer
                                                         // catch ends this run.
                                                         stringTobool(res2.Substring(4, 4),
-                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].INLampData);
+                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].INLampData);
                                                         stringTobool(res2.Substring(8, 4),
-                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
                                                         //読み込みも
                                                         stringTobool(res2.Substring(8, 4),
-                                                        m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                                        m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
 
                                                     }
@@ -360,7 +360,7 @@ namespace AlreNix
                                                                 }
                                                             }
 
-                                                            bool fff = false;
+                                                            bool InputAgain = false;
                                                             //配列に登録されている機器に変更があったか
                                                             Common.ModelaStepClass_Connection Data = m_CommonData.lstSTEP_Connection[i][k][l];
                                                             // A step input is ignored until its Delay (ms) has
@@ -471,7 +471,7 @@ namespace AlreNix
                                                                     {
                                                                         if (m_CommonData.SiO_IOData[Data.SiONo].INLampData[Data.OUTNo].ONOFF)
                                                                         {
-                                                                            fff = true;
+                                                                            InputAgain = true;
                                                                         }
                                                                     }
                                                                 }
@@ -578,7 +578,7 @@ namespace AlreNix
                                                                             }
                                                                         }
 
-                                                                        if (!NoInput || fff)
+                                                                        if (!NoInput || InputAgain)
                                                                         {
 
                                                                             // The log entry and the Lamp5 blink timer restart
@@ -845,7 +845,7 @@ namespace AlreNix
                                         Stopwatch sw2 = new Stopwatch();
                                         sw2.Restart();
 
-                                        List<int> oireito2 = new List<int>();
+                                        List<int> lnSentNo = new List<int>();
 
                                         for (int l = 0; l < Common.m_arrStream.Count(); l++)
                                         {
@@ -862,7 +862,7 @@ namespace AlreNix
 
                                                 if (SendData_Rev(stream, asdf, true, l))
                                                 {
-                                                    oireito2.Add(l);
+                                                    lnSentNo.Add(l);
                                                 }
 
                                             }
@@ -871,27 +871,27 @@ namespace AlreNix
 
                                         int count2 = 0;
 
-                                        for (int l = 0; l < oireito2.Count(); l++)
+                                        for (int l = 0; l < lnSentNo.Count(); l++)
                                         {
-                                            int val = oireito2[l];
+                                            int val = lnSentNo[l];
 
-                                            if (Common.m_MonitorMove[oireito2[l]].Connect)
+                                            if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                             {
-                                                NetworkStream stream = Common.m_arrStream[oireito2[l]];
+                                                NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
 
-                                                string res2 = RecieveData(stream, true, oireito2[l]);
+                                                string res2 = RecieveData(stream, true, lnSentNo[l]);
 
                                                 if (res2 != "" && res2.StartsWith("@R01"))
                                                 {
                                                     count2++;
                                                     stringTobool(res2.Substring(4, 4),
-                                                    m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].INLampData);
+                                                    m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].INLampData);
                                                     stringTobool(res2.Substring(8, 4),
-                                                    m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                                    m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
                                                     //読み込みも
                                                     stringTobool(res2.Substring(8, 4),
-                                                    m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                                    m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
 
                                                 }
@@ -981,7 +981,7 @@ namespace AlreNix
 
 
                                             //モニタ通信
-                                            List<int> oireito2 = new List<int>();
+                                            List<int> lnSentNo = new List<int>();
 
                                             for (int l = 0; l < Common.m_arrStream.Count(); l++)
                                             {
@@ -998,7 +998,7 @@ namespace AlreNix
 
                                                     if (SendData_Rev(stream, asdf, true, l))
                                                     {
-                                                        oireito2.Add(l);
+                                                        lnSentNo.Add(l);
                                                     }
 
                                                 }
@@ -1008,28 +1008,28 @@ namespace AlreNix
                                             int count = 0;
                                             int count2 = 0;
 
-                                            for (int l = 0; l < oireito2.Count(); l++)
+                                            for (int l = 0; l < lnSentNo.Count(); l++)
                                             {
                                                 count++;
-                                                int val = oireito2[l];
+                                                int val = lnSentNo[l];
 
-                                                if (Common.m_MonitorMove[oireito2[l]].Connect)
+                                                if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                                 {
-                                                    NetworkStream stream = Common.m_arrStream[oireito2[l]];
+                                                    NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
 
-                                                    string res2 = RecieveData(stream, true, oireito2[l]);
+                                                    string res2 = RecieveData(stream, true, lnSentNo[l]);
 
                                                     if (res2 != "" && res2.StartsWith("@R01"))
                                                     {
                                                         count2++;
                                                         stringTobool(res2.Substring(4, 4),
-                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].INLampData);
+                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].INLampData);
                                                         stringTobool(res2.Substring(8, 4),
-                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
                                                         //読み込みも
                                                         stringTobool(res2.Substring(8, 4),
-                                                        m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                                        m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
 
                                                     }
@@ -1139,7 +1139,7 @@ namespace AlreNix
                             Stopwatch sw2 = new Stopwatch();
                             sw2.Restart();
 
-                            List<int> oireito2 = new List<int>();
+                            List<int> lnSentNo = new List<int>();
 
                             for (int l = 0; l < Common.m_arrStream.Count(); l++)
                             {
@@ -1156,7 +1156,7 @@ namespace AlreNix
 
                                     if (SendData_Rev(stream, asdf, true, l))
                                     {
-                                        oireito2.Add(l);
+                                        lnSentNo.Add(l);
                                     }
 
                                 }
@@ -1165,27 +1165,27 @@ namespace AlreNix
 
                             int count2 = 0;
 
-                            for (int l = 0; l < oireito2.Count(); l++)
+                            for (int l = 0; l < lnSentNo.Count(); l++)
                             {
-                                int val = oireito2[l];
+                                int val = lnSentNo[l];
 
-                                if (Common.m_MonitorMove[oireito2[l]].Connect)
+                                if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                 {
-                                    NetworkStream stream = Common.m_arrStream[oireito2[l]];
+                                    NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
 
-                                    string res2 = RecieveData(stream, true, oireito2[l]);
+                                    string res2 = RecieveData(stream, true, lnSentNo[l]);
 
                                     if (res2 != "" && res2.StartsWith("@R01"))
                                     {
                                         count2++;
                                         stringTobool(res2.Substring(4, 4),
-                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].INLampData);
+                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].INLampData);
                                         stringTobool(res2.Substring(8, 4),
-                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                        m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
                                         //読み込みも
                                         stringTobool(res2.Substring(8, 4),
-                                        m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                        m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
 
                                     }
@@ -1264,19 +1264,19 @@ namespace AlreNix
             {
                 // The finally always runs, including after a return on disconnect. The message
                 // stays up until the connections are reset.
-                FrmMessage FrmA = new FrmMessage();
+                FrmMessage frmMessage = new FrmMessage();
 
                 this.Invoke((MethodInvoker)(() =>
                 {
-                    FrmA.Message = LanguageNo((int)TXTNo.N01135);
-                    FrmA.Show();
-                    FrmA.Refresh();
+                    frmMessage.Message = LanguageNo((int)TXTNo.N01135);
+                    frmMessage.Show();
+                    frmMessage.Refresh();
                 }));
 
                 Stopwatch sw2 = new Stopwatch();
                 sw2.Restart();
 
-                List<int> oireito2 = new List<int>();
+                List<int> lnSentNo = new List<int>();
 
                 for (int l = 0; l < Common.m_arrStream.Count(); l++)
                 {
@@ -1288,7 +1288,7 @@ namespace AlreNix
 
                         if (SendData_Rev(stream, asdf, true, l))
                         {
-                            oireito2.Add(l);
+                            lnSentNo.Add(l);
                         }
 
                     }
@@ -1301,27 +1301,27 @@ namespace AlreNix
                 // the send.
                 for (int l = 0; l < Common.m_arrStream.Count(); l++)
                 {
-                    if (oireito2.Count > l)
+                    if (lnSentNo.Count > l)
                     {
-                        int val = oireito2[l];
+                        int val = lnSentNo[l];
 
-                        if (Common.m_MonitorMove[oireito2[l]].Connect)
+                        if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                         {
-                            NetworkStream stream = Common.m_arrStream[oireito2[l]];
+                            NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
 
-                            string res2 = RecieveData(stream, true, oireito2[l]);
+                            string res2 = RecieveData(stream, true, lnSentNo[l]);
 
                             if (res2 != "" && res2.StartsWith("@R01"))
                             {
                                 count2++;
                                 stringTobool(res2.Substring(4, 4),
-                                m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].INLampData);
+                                m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].INLampData);
                                 stringTobool(res2.Substring(8, 4),
-                                m_CommonData.SiO_IOData[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                m_CommonData.SiO_IOData[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
                                 //読み込みも
                                 stringTobool(res2.Substring(8, 4),
-                                m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[oireito2[l]].SiONo].OUTlampData);
+                                m_CommonData.SiO_IOData_Read[Common.m_MonitorMove[lnSentNo[l]].SiONo].OUTlampData);
 
 
                             }
@@ -1365,7 +1365,7 @@ namespace AlreNix
                 this.Invoke((MethodInvoker)(() =>
                 {
                     Common.frmOUTPUT.StepDisp("", "", "", "");
-                    FrmA.Close();
+                    frmMessage.Close();
                 }));
             }
         }
