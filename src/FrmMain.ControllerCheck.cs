@@ -104,7 +104,7 @@ namespace AlreNix
                         System.Text.UnicodeEncoding enc_String = new System.Text.UnicodeEncoding(false, false, true);  // 名称部分はUTF-16LEでデコードする
 
                         s_binary_data = enc.GetBytes(p_strSendTxt);
-                        s_binary_length = Convert.ToInt32(s_binary_data.Length);
+                        s_binary_length = s_binary_data.Length;
 
                         if(p_ns == null)
                         {

@@ -656,7 +656,7 @@ namespace AlreNix
                         //送信するデータを用意
                         sendBytes = asen.GetBytes(p_strSendTxt);
                         //データを送信する長さを取得
-                        nLenth = System.Convert.ToInt32(sendBytes.Length);
+                        nLenth = sendBytes.Length;
                         //データを送信
 
                         if (!_Connect)
@@ -801,7 +801,7 @@ namespace AlreNix
                     //送信するデータを用意
                     sendBytes = asen.GetBytes(p_strSendTxt);
                     //データを送信する長さを取得
-                    nLenth = System.Convert.ToInt32(sendBytes.Length);
+                    nLenth = sendBytes.Length;
                     //データを送信
 
                     if (!_Connect)
