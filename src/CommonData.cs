@@ -28,7 +28,6 @@ namespace AlreNix
         /// </summary>
         public static string SelSelect(CtrlInfoSel ctrlInfoSel,  int nValue)
         {
-            string strRet = "---";
             for (int lp = 0; lp < ctrlInfoSel.Items.Count; lp++)
             {
                 // Every item must be a CtrlInfoDropDownItem, or this cast throws
@@ -42,7 +41,7 @@ namespace AlreNix
                 }
             }
 
-            return strRet;
+            return "---";
         }
 
 

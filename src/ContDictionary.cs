@@ -10,14 +10,12 @@ namespace AlreNix
         /// </summary>
         public bool ListIn(string Key, FrmSearch.ArpClamp Value)
         {
-            Boolean rtnb = false;
-
             if (!ContainsKey(Key))
             {
                 Add(Key, Value);
             }
 
-            return rtnb;
+            return false;
         }
 
     }

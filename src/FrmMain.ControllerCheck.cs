@@ -514,9 +514,7 @@ namespace AlreNix
                             {
                                 if (tcp.ConnectAsync(CtGrid[CtGrid.Row, CtGrid.Cols.Fixed].ToString(), int.Parse(CtGrid[CtGrid.Row, CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT))
                                 {
-                                    Common.ControllerClass MacClass = new Common.ControllerClass();
-
-                                    MacClass = ConnectCheck(tcp, ns, true);
+                                    Common.ControllerClass MacClass = ConnectCheck(tcp, ns, true);
 
                                     if (MacClass.MAC != "-")
                                     {
@@ -643,8 +641,7 @@ namespace AlreNix
                                 try
                                 {
                                     if (tcp2.ConnectAsync(CtGrid[lstRow[nnn], CtGrid.Cols.Fixed].ToString(), int.Parse(CtGrid[lstRow[nnn], CtGrid.Cols.Fixed + 1].ToString())).Wait(Common.DEFAULT_TIMEOUT)){
-                                        Common.ControllerClass MacClass = new Common.ControllerClass();
-                                        MacClass = ConnectCheck(tcp2, ns2, true);
+                                        Common.ControllerClass MacClass = ConnectCheck(tcp2, ns2, true);
                                         if (MacClass.MAC != "-")
                                         {
                                             this.BeginInvoke((MethodInvoker)(() =>

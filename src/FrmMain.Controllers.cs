@@ -496,9 +496,7 @@ namespace AlreNix
 
             Thread.Sleep(5);
 
-            String sendData = "@R10\r\n";
-
-            String strRes = SendData(ns, sendData, true, nContNo);
+            String strRes = SendData(ns, "@R10\r\n", true, nContNo);
 
             if (strRes != "")
             {

@@ -583,13 +583,7 @@ namespace AlreNix
             // ロードダイアログを起動
             OpenFileDialog ofd = new OpenFileDialog();
 
-            StringBuilder sb = new StringBuilder();
-            StringBuilder sb2 = new StringBuilder();
-
-            sb2.Append("xls File(*.xls)");
-            sb.Append("*.xls");
-
-            ofd.Filter = sb2 + "|" + sb;
+            ofd.Filter = "xls File(*.xls)|*.xls";
 
             if (ofd.ShowDialog() == DialogResult.OK)
             {
@@ -751,13 +745,7 @@ namespace AlreNix
             // ロードダイアログを起動
             OpenFileDialog ofd = new OpenFileDialog();
 
-            StringBuilder sb = new StringBuilder();
-            StringBuilder sb2 = new StringBuilder();
-
-            sb2.Append("xls File(*.xls)");
-            sb.Append("*.xls");
-
-            ofd.Filter = sb2 + "|" + sb;
+            ofd.Filter = "xls File(*.xls)|*.xls";
 
             if (ofd.ShowDialog() == DialogResult.OK)
             {

@@ -368,13 +368,7 @@ namespace AlreNix
 		{
 			//ファイルを開くダイアログ
 			OpenFileDialog ofd = new OpenFileDialog();
-			StringBuilder ExtFilter = new StringBuilder();
-			StringBuilder FileType = new StringBuilder();
-
-			FileType.Append("iots File(*.iots)");
-			ExtFilter.Append("*.iots");
-
-			ofd.Filter = FileType + "|" + ExtFilter;
+			ofd.Filter = "iots File(*.iots)|*.iots";
 
 			if (ofd.ShowDialog() == DialogResult.OK)
 			{
@@ -432,13 +426,11 @@ namespace AlreNix
 			{
 				string strLine;
 				intVersion = 0;
-				CultureInfo ci = new CultureInfo("ja-JP");
 
 				sr = new StreamReader(strFileName);
 				string strStepALL = sr.ReadToEnd();
 				srALL = new StringReader(strStepALL);
 				if (sr != null) sr.Close();
-				new System.Version();
 				// Sections are found by their header lines and can come in any order. Lines that
 				// match no header are skipped, and "End" stops reading.
 				while (srALL.Peek() > -1)

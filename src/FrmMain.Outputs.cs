@@ -505,7 +505,6 @@ namespace AlreNix
             int iBYTECount = 0;
 
             //20230424126-006_No012 CHG
-            List<int> lnSioNo = new List<int>();
             List<int> lONo = new List<int>();
             // Same change-only 4-digit hex write as in OUTPUT_One.
             for (int j = 0; j < Common.m_arrStream.Count(); j++)
@@ -531,8 +530,6 @@ namespace AlreNix
 
                     if (!bOutCheck)
                     {
-                        lnSioNo.Add(j);
-
                         for (int ii = 0; ii < 16; ii++)
                         {
                             if (m_CommonData.SiO_IOData[Common.m_MonitorMove[j].SiONo].OUTlampData[ii].ONOFF)

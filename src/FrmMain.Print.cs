@@ -32,7 +32,6 @@ namespace AlreNix
                 // step table.
                 ModelSave((int)cmbModel.Info);
 
-                StepInputs = new List<int>();
                 // Holds the indexes into lstModel of the models whose step tables get printed.
                 // PrintPage uses the same list for the model name heading, so the two must stay in
                 // step.
@@ -442,7 +441,6 @@ namespace AlreNix
             //備考
             if (Common.m_printClass.memo == true)
             {
-                MemoInputs = new List<int>();
                 MemoInputs = MemoInputCheck();
 
                 _Gs_Memo = new List<PrintDocumentGridRenderer>();

@@ -106,7 +106,7 @@ namespace AlreNix
                     frmMessage.Show();
                     frmMessage.Refresh();
 
-                    FrmSearch.ArpClamp t_ArpClamp = new FrmSearch.ArpClamp();
+                    FrmSearch.ArpClamp t_ArpClamp;
                     List<FrmSearch.ArpClamp> t_lstArpClamp = new List<FrmSearch.ArpClamp>();
                     List<FrmSearch.ArpClamp> m_lstArpClamp = new List<FrmSearch.ArpClamp>();
                     String[] MacList = new string[CtData.Count];

@@ -34,8 +34,7 @@ namespace AlreNix
                 }
             }
             //Gridにデータ展開
-            System.IO.MemoryStream mem = new System.IO.MemoryStream(GridData.ToArray());
-            c1FlexGrid.LoadGrid(mem, C1.Win.C1FlexGrid.FileFormatEnum.TextTab, FileFlags.AsDisplayed);
+            c1FlexGrid.LoadGrid(new System.IO.MemoryStream(GridData.ToArray()), C1.Win.C1FlexGrid.FileFormatEnum.TextTab, FileFlags.AsDisplayed);
 
             for (int r = 0; r < c1FlexGrid.Rows.Count; r++)
             {
@@ -133,7 +132,6 @@ namespace AlreNix
 
             //ファイル出力用のストリーム
             StreamWriter sw = null;
-            System.Globalization.CultureInfo cultureJA = new System.Globalization.CultureInfo("ja-JP");
             try
             {
 
@@ -322,8 +320,7 @@ namespace AlreNix
         //--------------------------------------
         System.IO.MemoryStream CommentToMemory(string str)
         {
-            MemoryStream sw = new MemoryStream(Encoding.UTF8.GetBytes(str));
-            return sw;
+            return new MemoryStream(Encoding.UTF8.GetBytes(str));
         }
 
         //--------------------------------------
@@ -368,8 +365,7 @@ namespace AlreNix
             {
                 data[i] = Convert.ToByte(tmpstr[i]);                
             }
-            System.IO.MemoryStream memoryStrieam = new System.IO.MemoryStream(data);
-            return MemoryToString(memoryStrieam);
+            return MemoryToString(new System.IO.MemoryStream(data));
         }
 
         //--------------------------------------

@@ -34,7 +34,6 @@ namespace AlreNix
                 {
                     Stopwatch sw = new Stopwatch();
                     Stopwatch Watch = new Stopwatch();
-                    List<int[]> oireito = new List<int[]>();
                     int i = 0;
                     bool Loop = false, EndAction = false;
 
@@ -158,9 +157,6 @@ namespace AlreNix
                                                 break;
                                             }
 
-                                            Stopwatch sw2 = new Stopwatch();
-                                            sw2.Restart();
-
                                             List<int> lnSentNo = new List<int>();
 
                                             // All units are sent the read request first and only
@@ -178,9 +174,7 @@ namespace AlreNix
                                                 {
                                                     NetworkStream stream = Common.m_arrStream[l];
 
-                                                    string asdf = "@R01\r\n";
-
-                                                    if (SendData_Rev(stream, asdf, true, l))
+                                                    if (SendData_Rev(stream, "@R01\r\n", true, l))
                                                     {
                                                         lnSentNo.Add(l);
                                                     }
@@ -189,14 +183,10 @@ namespace AlreNix
 
                                             }
 
-                                            int count = 0;
                                             int count2 = 0;
 
                                             for (int l = 0; l < lnSentNo.Count(); l++)
                                             {
-                                                count++;
-                                                int val = lnSentNo[l];
-
                                                 if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                                 {
                                                     NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
@@ -858,9 +848,7 @@ namespace AlreNix
                                             {
                                                 NetworkStream stream = Common.m_arrStream[l];
 
-                                                string asdf = "@R01\r\n";
-
-                                                if (SendData_Rev(stream, asdf, true, l))
+                                                if (SendData_Rev(stream, "@R01\r\n", true, l))
                                                 {
                                                     lnSentNo.Add(l);
                                                 }
@@ -873,8 +861,6 @@ namespace AlreNix
 
                                         for (int l = 0; l < lnSentNo.Count(); l++)
                                         {
-                                            int val = lnSentNo[l];
-
                                             if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                             {
                                                 NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
@@ -994,9 +980,7 @@ namespace AlreNix
                                                 {
                                                     NetworkStream stream = Common.m_arrStream[l];
 
-                                                    string asdf = "@R01\r\n";
-
-                                                    if (SendData_Rev(stream, asdf, true, l))
+                                                    if (SendData_Rev(stream, "@R01\r\n", true, l))
                                                     {
                                                         lnSentNo.Add(l);
                                                     }
@@ -1005,14 +989,10 @@ namespace AlreNix
 
                                             }
 
-                                            int count = 0;
                                             int count2 = 0;
 
                                             for (int l = 0; l < lnSentNo.Count(); l++)
                                             {
-                                                count++;
-                                                int val = lnSentNo[l];
-
                                                 if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                                 {
                                                     NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
@@ -1136,9 +1116,6 @@ namespace AlreNix
                         {
                             // This is the waiting state. The units are still polled so inputs and
                             // the alarm stay current, and a start input press begins the run.
-                            Stopwatch sw2 = new Stopwatch();
-                            sw2.Restart();
-
                             List<int> lnSentNo = new List<int>();
 
                             for (int l = 0; l < Common.m_arrStream.Count(); l++)
@@ -1152,9 +1129,7 @@ namespace AlreNix
                                 {
                                     NetworkStream stream = Common.m_arrStream[l];
 
-                                    string asdf = "@R01\r\n";
-
-                                    if (SendData_Rev(stream, asdf, true, l))
+                                    if (SendData_Rev(stream, "@R01\r\n", true, l))
                                     {
                                         lnSentNo.Add(l);
                                     }
@@ -1167,8 +1142,6 @@ namespace AlreNix
 
                             for (int l = 0; l < lnSentNo.Count(); l++)
                             {
-                                int val = lnSentNo[l];
-
                                 if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                                 {
                                     NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
@@ -1273,9 +1246,6 @@ namespace AlreNix
                     frmMessage.Refresh();
                 }));
 
-                Stopwatch sw2 = new Stopwatch();
-                sw2.Restart();
-
                 List<int> lnSentNo = new List<int>();
 
                 for (int l = 0; l < Common.m_arrStream.Count(); l++)
@@ -1284,9 +1254,7 @@ namespace AlreNix
                     {
                         NetworkStream stream = Common.m_arrStream[l];
 
-                        string asdf = "@R01\r\n";
-
-                        if (SendData_Rev(stream, asdf, true, l))
+                        if (SendData_Rev(stream, "@R01\r\n", true, l))
                         {
                             lnSentNo.Add(l);
                         }
@@ -1303,8 +1271,6 @@ namespace AlreNix
                 {
                     if (lnSentNo.Count > l)
                     {
-                        int val = lnSentNo[l];
-
                         if (Common.m_MonitorMove[lnSentNo[l]].Connect)
                         {
                             NetworkStream stream = Common.m_arrStream[lnSentNo[l]];
