@@ -126,10 +126,10 @@ namespace AlreNix
                 _lstOUT.Add(new OUTPUTClass() { SiONo = "", OUTNo = "" });
             }
             // Only outputs 0 and 2 get default timings; the other four keep the class defaults.
-            _lstOUT[2].OnTime= "1000";
-            _lstOUT[2].Blinking = true;
-            _lstOUT[2].Blinking_ON = "100";
-            _lstOUT[2].Blinking_OFF = "100";
+            _lstOUT[(int)OUTType.Lamp3].OnTime= "1000";
+            _lstOUT[(int)OUTType.Lamp3].Blinking = true;
+            _lstOUT[(int)OUTType.Lamp3].Blinking_ON = "100";
+            _lstOUT[(int)OUTType.Lamp3].Blinking_OFF = "100";
             _lstOUT[0].OnTime = "500";
 
             // One list per controller, each with 16 memo slots, so lstMemo[controller][slot] is

@@ -138,15 +138,15 @@ namespace AlreNix
                         // The event name is always the last column. It is not part of the header
                         // list, so a file with a header has one more data column than header
                         // columns. An nCon outside 0 to 8 leaves the name empty.
-                        if (nCon == 1) LogMsg = LanguageNo(1499);
+                        if (nCon == (int)Common.LogComment.STEP_FINISH) LogMsg = LanguageNo(1499);
                         else if (nCon == 0) LogMsg = "STEP";
-                        else if (nCon == 2) LogMsg = LanguageNo(1408);
-                        else if (nCon == 3) LogMsg = LanguageNo(1409);
-                        else if (nCon == 4) LogMsg = LanguageNo(1410);
-                        else if (nCon == 5) LogMsg = LanguageNo(1077);
+                        else if (nCon == (int)Common.LogComment.INFALSE_SET) LogMsg = LanguageNo(1408);
+                        else if (nCon == (int)Common.LogComment.INFALSE_RESET) LogMsg = LanguageNo(1409);
+                        else if (nCon == (int)Common.Step_LogKind.LOG_CTErr) LogMsg = LanguageNo(1410);
+                        else if (nCon == (int)Common.LogComment.INTRUE_RESET) LogMsg = LanguageNo(1077);
                         else if (nCon == 6) LogMsg = LanguageNo(1412);
                         else if (nCon == 7) LogMsg = LanguageNo(1389);
-                        else if (nCon == 8) LogMsg = LanguageNo(1405);
+                        else if (nCon == (int)Common.LogComment.INTRUE_STOP) LogMsg = LanguageNo(1405);
 
                         OutData.Add(LogMsg);
 

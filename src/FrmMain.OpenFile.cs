@@ -92,7 +92,7 @@ namespace AlreNix
 							if (m_CommonData.lstModel[i].Barcode == m_strCompBarcode) 
 							{
 								//出力切替え不可
-								if (m_CommonData.ParaData.BarSetEna == 1  && m_CommonData.lstOUT[1].OnOffDisp && StepGrid.Row != StepGrid.Rows.Fixed)
+								if (m_CommonData.ParaData.BarSetEna == 1  && m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OnOffDisp && StepGrid.Row != StepGrid.Rows.Fixed)
 								{
 									Common.frmOUTPUT.LogOut("STEP_Task：" + LanguageNo(1501), Common.MessageType.Error);	//STEPが終わるまでバーコード読込み切替えできません。
 									// Leaving here also skips the automatic start below, so the
@@ -125,8 +125,8 @@ namespace AlreNix
 										Common.InMissLevel = 0;
 										this.Invoke((MethodInvoker)(() => 
 								            {
-								            	m_CommonData.lstOUT[4].OnOffDisp = false;
-								            	m_CommonData.lstOUT[4].ONOFF = false;
+								            	m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OnOffDisp = false;
+								            	m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFF = false;
 								            	OUTPUTDisp();
 								            }));
 									}
@@ -307,10 +307,10 @@ namespace AlreNix
 			}
 			// These defaults are written after every output is cleared. Output 2 gets OnTime 1000
 			// with 100/100 blinking, and output 0 gets OnTime 500.
-			m_CommonData.lstOUT[2].OnTime = "1000";
-			m_CommonData.lstOUT[2].Blinking = true;
-			m_CommonData.lstOUT[2].Blinking_ON = "100";
-			m_CommonData.lstOUT[2].Blinking_OFF = "100";
+			m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].OnTime = "1000";
+			m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].Blinking = true;
+			m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].Blinking_ON = "100";
+			m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].Blinking_OFF = "100";
 			m_CommonData.lstOUT[0].OnTime = "500";
 
 			//メモ欄クリア

@@ -281,29 +281,29 @@ namespace AlreNix
             // clears it.
             if (Common.InMissLevel == 1)
             {
-                m_CommonData.lstOUT[4].ONOFF = true;
-                m_CommonData.lstOUT[4].OnOffDisp = true;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFF = true;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OnOffDisp = true;
                 // A blank unit or output number means this output is shown on screen only and
                 // drives no physical lamp. The stored numbers are 1-based.
-                if (CommonData.GridValueGet(m_CommonData.lstOUT[4].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[4].OUTNo) != "")
+                if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OUTNo) != "")
                 {
-                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[4].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[4].OUTNo) - 1].ONOFF = true;
+                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OUTNo) - 1].ONOFF = true;
 
                 }
-                if (m_CommonData.lstOUT[4].Blinking)
+                if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].Blinking)
                 {
-                    if (m_CommonData.lstOUT[4].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[4].Blinking_ON)
-                        && m_CommonData.lstOUT[4].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[4].Blinking_ON) + int.Parse(m_CommonData.lstOUT[4].Blinking_OFF))
+                    if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].Blinking_ON)
+                        && m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].Blinking_OFF))
                     {
-                        m_CommonData.lstOUT[4].OnOffDisp = false;
-                        if (CommonData.GridValueGet(m_CommonData.lstOUT[4].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[4].OUTNo) != "")
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OnOffDisp = false;
+                        if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OUTNo) != "")
                         {
-                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[4].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[4].OUTNo) - 1].ONOFF = false;
+                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OUTNo) - 1].ONOFF = false;
                         }
                     }
-                    else if (m_CommonData.lstOUT[4].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[4].Blinking_ON) + int.Parse(m_CommonData.lstOUT[4].Blinking_OFF))
+                    else if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].Blinking_OFF))
                     {
-                        m_CommonData.lstOUT[4].ONOFFWatch.Restart();
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFFWatch.Restart();
                     }
                 }
             }
@@ -355,89 +355,89 @@ namespace AlreNix
 
             // Outputs 3, 1 and 5 only mirror their ONOFF flag, which is set elsewhere. Here they
             // are lit, blinked or cleared accordingly.
-            if (m_CommonData.lstOUT[3].ONOFF)
+            if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFF)
             {
-                m_CommonData.lstOUT[3].OnOffDisp = true;
-                if (CommonData.GridValueGet(m_CommonData.lstOUT[3].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[3].OUTNo) != "")
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OnOffDisp = true;
+                if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OUTNo) != "")
                 {
-                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[3].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[3].OUTNo) - 1].ONOFF = true;
+                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OUTNo) - 1].ONOFF = true;
 
                 }
 
 
-                m_CommonData.lstOUT[3].OnOffDisp = true;
-                if (CommonData.GridValueGet(m_CommonData.lstOUT[3].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[3].OUTNo) != "")
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OnOffDisp = true;
+                if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OUTNo) != "")
                 {
-                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[3].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[3].OUTNo) - 1].ONOFF = true;
+                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OUTNo) - 1].ONOFF = true;
 
                 }
 
-                if (m_CommonData.lstOUT[3].Blinking)
+                if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].Blinking)
                 {
 
-                    if (m_CommonData.lstOUT[3].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[3].Blinking_ON)
-                        && m_CommonData.lstOUT[3].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[3].Blinking_ON) + int.Parse(m_CommonData.lstOUT[3].Blinking_OFF))
+                    if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].Blinking_ON)
+                        && m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].Blinking_OFF))
                     {
-                        m_CommonData.lstOUT[3].OnOffDisp = false;
-                        if (CommonData.GridValueGet(m_CommonData.lstOUT[3].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[3].OUTNo) != "")
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OnOffDisp = false;
+                        if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OUTNo) != "")
                         {
-                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[3].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[3].OUTNo) - 1].ONOFF = false;
+                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OUTNo) - 1].ONOFF = false;
                         }
                     }
-                    else if (m_CommonData.lstOUT[3].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[3].Blinking_ON) + int.Parse(m_CommonData.lstOUT[3].Blinking_OFF))
+                    else if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].Blinking_OFF))
                     {
-                        m_CommonData.lstOUT[3].ONOFFWatch.Restart();
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFFWatch.Restart();
                     }
                 }
             }
             else
             {
-                m_CommonData.lstOUT[3].ONOFF = false;
-                m_CommonData.lstOUT[3].OnOffDisp = false;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFF = false;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].OnOffDisp = false;
             }
 
             //20220628 INMiss MODORI 出力を一時停止する場合
             try
             {
-                if (m_CommonData.lstOUT[1].ONOFF)
+                if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].ONOFF)
                 {
-                    m_CommonData.lstOUT[1].OnOffDisp = true;
-                    if (CommonData.GridValueGet(m_CommonData.lstOUT[1].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[1].OUTNo) != "")
+                    m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OnOffDisp = true;
+                    if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OUTNo) != "")
                     {
-                        m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[1].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[1].OUTNo) - 1].ONOFF = true;
+                        m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OUTNo) - 1].ONOFF = true;
 
                     }
 
 
-                    m_CommonData.lstOUT[1].OnOffDisp = true;
-                    if (CommonData.GridValueGet(m_CommonData.lstOUT[1].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[1].OUTNo) != "")
+                    m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OnOffDisp = true;
+                    if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OUTNo) != "")
                     {
-                        m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[1].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[1].OUTNo) - 1].ONOFF = true;
+                        m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OUTNo) - 1].ONOFF = true;
 
                     }
 
-                    if (m_CommonData.lstOUT[1].Blinking)
+                    if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].Blinking)
                     {
 
-                        if (m_CommonData.lstOUT[1].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[1].Blinking_ON)
-                            && m_CommonData.lstOUT[1].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[1].Blinking_ON) + int.Parse(m_CommonData.lstOUT[1].Blinking_OFF))
+                        if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].Blinking_ON)
+                            && m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].Blinking_OFF))
                         {
-                            m_CommonData.lstOUT[1].OnOffDisp = false;
-                            if (CommonData.GridValueGet(m_CommonData.lstOUT[1].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[1].OUTNo) != "")
+                            m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OnOffDisp = false;
+                            if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OUTNo) != "")
                             {
-                                m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[1].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[1].OUTNo) - 1].ONOFF = false;
+                                m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OUTNo) - 1].ONOFF = false;
                             }
                         }
-                        else if (m_CommonData.lstOUT[1].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[1].Blinking_ON) + int.Parse(m_CommonData.lstOUT[1].Blinking_OFF))
+                        else if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].Blinking_OFF))
                         {
-                            m_CommonData.lstOUT[1].ONOFFWatch.Restart();
+                            m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].ONOFFWatch.Restart();
                         }
                     }
                 }
                 else
                 {
-                    m_CommonData.lstOUT[1].ONOFF = false;
-                    m_CommonData.lstOUT[1].OnOffDisp = false;
+                    m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].ONOFF = false;
+                    m_CommonData.lstOUT[(int)Common.OUTType.Lamp1].OnOffDisp = false;
                 }
             }
             catch (Exception ex)
@@ -445,58 +445,58 @@ namespace AlreNix
                 Console.WriteLine(ex.Message);
             }
 
-            if (m_CommonData.lstOUT[5].ONOFF)
+            if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFF)
             {
-                m_CommonData.lstOUT[5].OnOffDisp = true;
-                if (CommonData.GridValueGet(m_CommonData.lstOUT[5].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[5].OUTNo) != "")
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OnOffDisp = true;
+                if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) != "")
                 {
-                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = true;
+                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) - 1].ONOFF = true;
 
                 }
 
 
-                m_CommonData.lstOUT[5].OnOffDisp = true;
-                if (CommonData.GridValueGet(m_CommonData.lstOUT[5].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[5].OUTNo) != "")
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OnOffDisp = true;
+                if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) != "")
                 {
-                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = true;
+                    m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) - 1].ONOFF = true;
 
                 }
 
-                if (m_CommonData.lstOUT[5].Blinking)
+                if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].Blinking)
                 {
 
                     //20220414_On/Off/点滅_チェック処理追加　ADD =>
-                    if (m_CommonData.lstOUT[5].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[5].Blinking_ON)
-                        && m_CommonData.lstOUT[5].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[5].Blinking_ON) + int.Parse(m_CommonData.lstOUT[5].Blinking_OFF))
+                    if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].Blinking_ON)
+                        && m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.ElapsedMilliseconds < int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].Blinking_OFF))
                     {
-                        m_CommonData.lstOUT[5].OnOffDisp = false;
-                        if (CommonData.GridValueGet(m_CommonData.lstOUT[5].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[5].OUTNo) != "")
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OnOffDisp = false;
+                        if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) != "")
                         {
-                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = true;
-                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[5].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[5].OUTNo) - 1].ONOFF = false;
+                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) - 1].ONOFF = true;
+                            m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OUTNo) - 1].ONOFF = false;
                         }
 
 
                     }
-                    else if (m_CommonData.lstOUT[5].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[5].Blinking_ON) + int.Parse(m_CommonData.lstOUT[5].Blinking_OFF))
+                    else if (m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.ElapsedMilliseconds > int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].Blinking_ON) + int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].Blinking_OFF))
                     {
-                        m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
                     }
                 }
             }
             else
             {
-                m_CommonData.lstOUT[5].ONOFF = false;
-                m_CommonData.lstOUT[5].OnOffDisp = false;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFF = false;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].OnOffDisp = false;
             }
 
             #region 非常停止
 
             // The emergency-stop lamp copies the on-screen state of output 2 directly, so it
             // follows whatever display value was set elsewhere.
-            if (CommonData.GridValueGet(m_CommonData.lstOUT[2].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[2].OUTNo) != "")
+            if (CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].SiONo) != "" && CommonData.GridValueGet(m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].OUTNo) != "")
             {
-                m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[2].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[2].OUTNo) - 1].ONOFF = m_CommonData.lstOUT[2].OnOffDisp;
+                m_CommonData.SiO_IOData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].SiONo) - 1].OUTlampData[int.Parse(m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].OUTNo) - 1].ONOFF = m_CommonData.lstOUT[(int)Common.OUTType.Lamp3].OnOffDisp;
 
             }
             #endregion
@@ -700,9 +700,9 @@ namespace AlreNix
 
                             this.Invoke((MethodInvoker)(() =>
                             {
-                                LogSave((int)cmbModel.Info, StepGrid.Row, 8);
+                                LogSave((int)cmbModel.Info, StepGrid.Row, (int)Common.LogComment.INTRUE_STOP);
                             }));
-                            m_CommonData.lstOUT[3].ONOFFWatch.Restart();
+                            m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFFWatch.Restart();
                             return;
                         }
                     }
@@ -714,7 +714,7 @@ namespace AlreNix
                 btnSTART.Text = LanguageNo(1389);    // "始動"
                 Common.m_StopFlg = true;
 
-                m_CommonData.lstOUT[3].ONOFFWatch.Restart();
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp2].ONOFFWatch.Restart();
             }
         }
 
@@ -732,8 +732,8 @@ namespace AlreNix
                 Common.InMissLevel = 0;
                 this.Invoke((MethodInvoker)(() =>
                 {
-                m_CommonData.lstOUT[4].OnOffDisp = false;
-                m_CommonData.lstOUT[4].ONOFF = false;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OnOffDisp = false;
+                m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFF = false;
                     OUTPUTDisp();
                 }));//20230418_ADD
             }

@@ -128,7 +128,7 @@ namespace AlreNix
 
                         Task task = new Task(() =>
                         {
-                            if (PingSimple(CtData[nnn].IP, 1000))
+                            if (PingSimple(CtData[nnn].IP, Common.DEFAULT_TIMEOUT))
                             {
                                 CTSearchClass SearchClass = new CTSearchClass();
 
@@ -139,7 +139,7 @@ namespace AlreNix
                                 NetworkStream ns = null;
                                 try
                                 {
-                                    if (tcpClient.ConnectAsync(CtData[nnn].IP, int.Parse(CtData[nnn].Port)).Wait(1000))
+                                    if (tcpClient.ConnectAsync(CtData[nnn].IP, int.Parse(CtData[nnn].Port)).Wait(Common.DEFAULT_TIMEOUT))
                                     {
                                         // "-" from ConnectCheck is treated as an unidentified
                                         // device. The configured hardware address is then queued
@@ -486,8 +486,8 @@ namespace AlreNix
                     grpTEST.BackColor = Color.Transparent;
                     lblTest.BackColor = Color.White;
                     Common.InMissLevel = 0;
-                    m_CommonData.lstOUT[4].OnOffDisp = false;
-                    m_CommonData.lstOUT[4].ONOFF = false;
+                    m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].OnOffDisp = false;
+                    m_CommonData.lstOUT[(int)Common.OUTType.Lamp5].ONOFF = false;
                     btnMove.Text = LanguageNo(1133);
                     Common.frmOUTPUT.Location = new Point(Left + Width / 2, Top + Height / 2);
                     Common.frmOUTPUT.Show();
@@ -906,7 +906,7 @@ namespace AlreNix
                                 Common.m_MonitorMove[nContNo].Connect = false;
 
                                 ConnectErr(nContNo);
-                                m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
                                 Thread.Sleep(Common.Config.CONNECT_DELAY);
                                 break;
                             }
@@ -918,7 +918,7 @@ namespace AlreNix
                                 _Connect = false;
 
                                 ConnectErr(nContNo);
-                                m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
                                 Common.m_MonitorMove[nContNo].Connect = false;
                                 break;
                             }
@@ -930,7 +930,7 @@ namespace AlreNix
 
                                 ConnectErr(nContNo);
                                 Common.m_MonitorMove[nContNo].Connect = false;
-                                m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                                m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
                                 break;
                             }
                             nRetry++;
@@ -942,7 +942,7 @@ namespace AlreNix
                             ConnectErr(nContNo);
                             _Connect = false;
                             Common.m_MonitorMove[nContNo].Connect = false;
-                            m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                            m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
                         }
                     }
                     catch (IOException ex)
@@ -953,7 +953,7 @@ namespace AlreNix
                         ConnectErr(nContNo);
                         _Connect = false;
                         Common.m_MonitorMove[nContNo].Connect = false;
-                        m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
 
                         break;
                     }
@@ -964,7 +964,7 @@ namespace AlreNix
                         ConnectIcon(Common.m_MonitorMove[nContNo].SiONo, false);
                         _Connect = false;
                         Common.m_MonitorMove[nContNo].Connect = false;
-                        m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
 
                         ConnectErr(nContNo);
                         break;
@@ -975,7 +975,7 @@ namespace AlreNix
                         ConnectIcon(Common.m_MonitorMove[nContNo].SiONo, false);
                         _Connect = false;
                         Common.m_MonitorMove[nContNo].Connect = false;
-                        m_CommonData.lstOUT[5].ONOFFWatch.Restart();
+                        m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFFWatch.Restart();
                         ConnectErr(nContNo);
                         break;
                     }
@@ -999,7 +999,7 @@ namespace AlreNix
         private void ConnectErr(int nContNo)
         {
             Common.m_MonitorMove[nContNo].Connect = false;
-            m_CommonData.lstOUT[5].ONOFF = true;
+            m_CommonData.lstOUT[(int)Common.OUTType.Lamp4].ONOFF = true;
             if (m_CommonData.ParaData.ConnectErr_Move == 0)
             {
                 this.Invoke((MethodInvoker)(() =>

@@ -538,7 +538,7 @@ namespace AlreNix
 
                     // OnTime is required only on the first and third data rows. GridReset greys
                     // the OnTime cell of the other rows, and those cells are not checked.
-                    if (rw - this.OUTGrid.Rows.Fixed == 2 || rw - this.OUTGrid.Rows.Fixed == 0)
+                    if (rw - this.OUTGrid.Rows.Fixed == (int)Common.OUTType.Lamp3 || rw - this.OUTGrid.Rows.Fixed == 0)
                     {
                         if (CommonData.GridValueGet(OUTGrid[rw, this.OUTGrid.Cols.Fixed + 2]) == "")
                         {
@@ -580,7 +580,7 @@ namespace AlreNix
 
 
                         //カットトラックの時点滅ON/OFFの合計がカットトラックの時間を超えてないか確認
-                        if (rw - this.OUTGrid.Rows.Fixed == 2 || rw - this.OUTGrid.Rows.Fixed == 0)
+                        if (rw - this.OUTGrid.Rows.Fixed == (int)Common.OUTType.Lamp3 || rw - this.OUTGrid.Rows.Fixed == 0)
                         {
                             // IsRowErr is false only when OnTime and both blink times parsed, so
                             // int.Parse here cannot throw. For example, OnTime 1000 with ON 100
@@ -874,10 +874,10 @@ namespace AlreNix
                     OUTGrid[OUTGrid.Rows.Fixed + i, OUTGrid.Cols.Fixed + 5] = "";
                     OUTGrid[OUTGrid.Rows.Fixed + i, OUTGrid.Cols.Fixed + 6] = "";
                 }
-                OUTGrid[OUTGrid.Rows.Fixed+2, OUTGrid.Cols.Fixed + 2] = "1000";
-                OUTGrid[OUTGrid.Rows.Fixed + 2, OUTGrid.Cols.Fixed + 3] = true;
-                OUTGrid[OUTGrid.Rows.Fixed + 2, OUTGrid.Cols.Fixed + 4] = "100";
-                OUTGrid[OUTGrid.Rows.Fixed + 2, OUTGrid.Cols.Fixed + 5] = "100";
+                OUTGrid[OUTGrid.Rows.Fixed+(int)Common.OUTType.Lamp3, OUTGrid.Cols.Fixed + 2] = "1000";
+                OUTGrid[OUTGrid.Rows.Fixed + (int)Common.OUTType.Lamp3, OUTGrid.Cols.Fixed + 3] = true;
+                OUTGrid[OUTGrid.Rows.Fixed + (int)Common.OUTType.Lamp3, OUTGrid.Cols.Fixed + 4] = "100";
+                OUTGrid[OUTGrid.Rows.Fixed + (int)Common.OUTType.Lamp3, OUTGrid.Cols.Fixed + 5] = "100";
                 OUTGrid[OUTGrid.Rows.Fixed, OUTGrid.Cols.Fixed + 2] = "500";
             }
         }
