@@ -31,7 +31,7 @@ namespace AlreNix
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmPara));
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.grpPara = new System.Windows.Forms.GroupBox();
             this.btnParaClear = new C1.Win.C1Input.C1Button();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
@@ -68,11 +68,11 @@ namespace AlreNix
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.cmb9 = new AlreNix.CtrlInfoSel();
             this.START_Grid = new C1.Win.C1FlexGrid.C1FlexGrid();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.grpOUT = new System.Windows.Forms.GroupBox();
             this.btnOUTClear = new C1.Win.C1Input.C1Button();
             this.OUTGrid = new C1.Win.C1FlexGrid.C1FlexGrid();
             this.btnOK = new System.Windows.Forms.Button();
-            this.groupBox1.SuspendLayout();
+            this.grpPara.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.btnParaClear)).BeginInit();
             this.tableLayoutPanel2.SuspendLayout();
             this.tableLayoutPanel3.SuspendLayout();
@@ -99,26 +99,26 @@ namespace AlreNix
             this.flowLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.cmb9)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.START_Grid)).BeginInit();
-            this.groupBox2.SuspendLayout();
+            this.grpOUT.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.btnOUTClear)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.OUTGrid)).BeginInit();
             this.SuspendLayout();
             // 
-            // groupBox1
+            // grpPara
             // 
-            this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.grpPara.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox1.Controls.Add(this.btnParaClear);
-            this.groupBox1.Controls.Add(this.tableLayoutPanel2);
-            this.groupBox1.Location = new System.Drawing.Point(28, 13);
-            this.groupBox1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.groupBox1.Size = new System.Drawing.Size(1141, 370);
-            this.groupBox1.TabIndex = 0;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Tag = "1462";
-            this.groupBox1.Text = "パラメータ";
+            this.grpPara.Controls.Add(this.btnParaClear);
+            this.grpPara.Controls.Add(this.tableLayoutPanel2);
+            this.grpPara.Location = new System.Drawing.Point(28, 13);
+            this.grpPara.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.grpPara.Name = "grpPara";
+            this.grpPara.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.grpPara.Size = new System.Drawing.Size(1141, 370);
+            this.grpPara.TabIndex = 0;
+            this.grpPara.TabStop = false;
+            this.grpPara.Tag = "1462";
+            this.grpPara.Text = "パラメータ";
             // 
             // btnParaClear
             // 
@@ -633,21 +633,21 @@ namespace AlreNix
             this.START_Grid.Size = new System.Drawing.Size(193, 42);
             this.START_Grid.TabIndex = 15;
             // 
-            // groupBox2
+            // grpOUT
             // 
-            this.groupBox2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.grpOUT.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox2.Controls.Add(this.btnOUTClear);
-            this.groupBox2.Controls.Add(this.OUTGrid);
-            this.groupBox2.Location = new System.Drawing.Point(28, 391);
-            this.groupBox2.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.groupBox2.Size = new System.Drawing.Size(1142, 167);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Tag = "1457";
-            this.groupBox2.Text = "各種出力設定";
+            this.grpOUT.Controls.Add(this.btnOUTClear);
+            this.grpOUT.Controls.Add(this.OUTGrid);
+            this.grpOUT.Location = new System.Drawing.Point(28, 391);
+            this.grpOUT.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.grpOUT.Name = "grpOUT";
+            this.grpOUT.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.grpOUT.Size = new System.Drawing.Size(1142, 167);
+            this.grpOUT.TabIndex = 1;
+            this.grpOUT.TabStop = false;
+            this.grpOUT.Tag = "1457";
+            this.grpOUT.Text = "各種出力設定";
             // 
             // btnOUTClear
             // 
@@ -701,8 +701,8 @@ namespace AlreNix
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1200, 640);
             this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.grpOUT);
+            this.Controls.Add(this.grpPara);
             this.Font = new System.Drawing.Font("メイリオ", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -711,7 +711,7 @@ namespace AlreNix
             this.Tag = "1463";
             this.Text = "パラメータ/出力設定";
             this.Load += new System.EventHandler(this.FrmPara_Load);
-            this.groupBox1.ResumeLayout(false);
+            this.grpPara.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.btnParaClear)).EndInit();
             this.tableLayoutPanel2.ResumeLayout(false);
             this.tableLayoutPanel2.PerformLayout();
@@ -740,7 +740,7 @@ namespace AlreNix
             this.flowLayoutPanel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.cmb9)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.START_Grid)).EndInit();
-            this.groupBox2.ResumeLayout(false);
+            this.grpOUT.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.btnOUTClear)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.OUTGrid)).EndInit();
             this.ResumeLayout(false);
@@ -749,8 +749,8 @@ namespace AlreNix
 
         #endregion
 
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.GroupBox grpPara;
+        private System.Windows.Forms.GroupBox grpOUT;
         private C1.Win.C1FlexGrid.C1FlexGrid OUTGrid;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.Label label6;

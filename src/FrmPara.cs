@@ -19,8 +19,8 @@ namespace AlreNix
         /// </summary>
         public void EnaChnaged()
         {
-            groupBox1.Enabled = !Common.m_bConnect;
-            groupBox2.Enabled = !Common.m_bConnect;
+            grpPara.Enabled = !Common.m_bConnect;
+            grpOUT.Enabled = !Common.m_bConnect;
         }
         public FrmPara()
         {
