@@ -5,9 +5,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using System.Text;
 using C1.Win.C1FlexGrid;
-using System.Globalization;
 using System.Linq;
 
 namespace AlreNix
